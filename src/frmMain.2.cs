@@ -81,6 +81,9 @@ namespace DA68Sharp
         }
         void frmMain_Load(object sender, System.EventArgs e)
         {
+            pipeServer = new PipeServer();
+            pipeServer.Start();
+
             // Program.Platform is compared against Windows. On other platforms the two lists are
             // given a fixed-pitch font so the columns of the listing line up.
             if (Program.Platform != System.Runtime.InteropServices.OSPlatform.Windows)
@@ -528,7 +531,7 @@ namespace DA68Sharp
         }
 
         // Make a new SYMBOL_TABLE_ENTRY if none exists for this address
-        void PutSymbol(UInt16 value, bool bSubroutineFlag)
+        void PutSymbol(UInt16 value, bool bSubroutineFlag = false)
         {
             int i, stSize;
 
