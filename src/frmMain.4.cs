@@ -991,8 +991,8 @@ namespace DA68Sharp
 						SendOut(" ", true);
 					}
 					SendOut(localString, true);
-					DoNewLineComment(addr);
 				}
+				DoNewLineComment(addr);
 			}
 		}
 

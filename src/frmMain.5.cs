@@ -222,8 +222,7 @@ namespace DA68Sharp
                     // The base label is looked up, or created as L plus four hex digits when the
                     // slot has no name. PutSymbol ensures the label will be defined in the
                     // listing.
-                    this.GetSymbol(currentControlInfo.offsetFrom, out labelLookupSymbolIndex);
-                    if((aSymbolTable[labelLookupSymbolIndex].szName != ""))
+                    if(this.GetSymbol(currentControlInfo.offsetFrom, out labelLookupSymbolIndex) && (aSymbolTable[labelLookupSymbolIndex].szName != ""))
                     {                                                   // Label Symbol
                         labelLookupSymbol = aSymbolTable[labelLookupSymbolIndex].szName;
                     }
@@ -237,9 +236,8 @@ namespace DA68Sharp
                     // example, base 0x1000 and word 0x0020 give target L1020, printed as
                     // "L1020-L1000".
                     ushort calculatedOffsetFrom = (ushort)(currentControlInfo.offsetFrom + calculatedAddress);
-                    this.GetSymbol(calculatedOffsetFrom, out calculatedSymbolIndex);
                     string calculatedLabel;
-                    if((aSymbolTable[calculatedSymbolIndex].szName != ""))
+                    if(this.GetSymbol(calculatedOffsetFrom, out calculatedSymbolIndex) && (aSymbolTable[calculatedSymbolIndex].szName != ""))
                     {                                                   // Label Symbol
                         calculatedLabel = aSymbolTable[calculatedSymbolIndex].szName;
                     }

@@ -398,7 +398,7 @@ namespace DA68Sharp
             m_fpCmd = new BinaryReader(File.Open(m_cCmdPathName, FileMode.Open, FileAccess.Read, FileShare.Read));
             if (m_fpCmd != null)
             {
-                controlFileLoaded = System.IO.File.Exists(m_cCtlPathName);
+                controlFileLoaded = System.IO.File.Exists(m_cCtlPathName) && new FileInfo(m_cCtlPathName).Length > 0;
 
                 ShowTitle();
 
@@ -1176,7 +1176,24 @@ namespace DA68Sharp
 
         private void saveAsToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            // The tables are saved under the control-file name chosen here, the .sym and .cmt
+            // beside it, and later saves go to the same names.
+            SaveFileDialog sfd = new SaveFileDialog
+            {
+                Filter = "Control Files (*.ctl)|*.ctl|All Files (*.*)|*.*",
+                FileName = m_cCtlFileName
+            };
 
+            if (m_cCtlPathName != null && sfd.ShowDialog() == DialogResult.OK)
+            {
+                string directory = Path.GetDirectoryName(sfd.FileName).Replace("\\", "/");
+                m_cCtlFileTitle = Path.GetFileNameWithoutExtension(sfd.FileName);
+                m_cCtlFileName = Path.GetFileName(sfd.FileName);
+                m_cCtlPathName = directory + "/" + m_cCtlFileName;
+                m_cSymPathName = directory + "/" + m_cCtlFileTitle + ".sym";
+                m_cCmtPathName = directory + "/" + m_cCtlFileTitle + ".cmt";
+                OnButtonSaveControls();
+            }
         }
     }
 }

@@ -55,6 +55,11 @@ namespace Security.Tests
             return path;
         }
 
+        /// <summary>A FLEX binary: one 0x02 record of the code at addr and a 0x16 transfer to addr.</summary>
+        public static byte[] Flex(int addr, params byte[] code) =>
+            new byte[] { 2, (byte)(addr >> 8), (byte)addr, (byte)code.Length }.Concat(code)
+                .Concat(new byte[] { 0x16, (byte)(addr >> 8), (byte)addr }).ToArray();
+
         /// <summary>Starts the main form as Program does, with the file on the command line.</summary>
         public frmMain Start(params string[] arguments)
         {
@@ -71,6 +76,13 @@ namespace Security.Tests
             return this;
         }
 
+        /// <summary>Answers the next file dialog with this path.</summary>
+        public Driver AnswerFile(string path) => Answer(f =>
+        {
+            All(f).OfType<ComboBox>().First(c => c.DropDownStyle != ComboBoxStyle.DropDownList).Text = path;
+            Press(f, All(f).OfType<Button>().Any(b => b.Text == "Save") ? "Save" : "Open");
+        });
+
         /// <summary>Fills in the next dialog that opens.</summary>
         public Driver Answer(Action<Form> fill)
         {
@@ -82,9 +94,12 @@ namespace Security.Tests
 
         public T Get<T>(string name) where T : Control => (T)Form.Controls.Find(name, true).Single();
 
+        /// <summary>A menu item of the main menu or of the listing's context menu.</summary>
         public ToolStripItem Item(string name) =>
-            Form.MainMenuStrip.Items.Find(name, true).FirstOrDefault()
-            ?? Form.Get<ListView>("listViewSource").ContextMenuStrip.Items.Find(name, true).Single();
+            Items(Form.MainMenuStrip.Items).Concat(Items(Listing.ContextMenuStrip.Items)).Single(i => i.Name == name);
+
+        private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items) =>
+            items.Cast<ToolStripItem>().SelectMany(i => new[] { i }.Concat(i is ToolStripMenuItem m ? Items(m.DropDownItems) : new ToolStripItem[0]));
 
         public void Click(string name)
         {
@@ -109,10 +124,7 @@ namespace Security.Tests
         /// <summary>Selects the listing lines at these indices only.</summary>
         public void Select(params int[] indices)
         {
-            foreach (ListViewItem item in Listing.Items)
-            {
-                item.Selected = false;
-            }
+            Listing.SelectedIndices.Clear();
             foreach (int index in indices)
             {
                 Listing.Items[index].Selected = true;
@@ -121,7 +133,7 @@ namespace Security.Tests
             Application.DoEvents();
         }
 
-        public int IndexOf(string text) => Lines.FindIndex(l => l.Contains(text));
+        public int IndexOf(string start) => Lines.FindIndex(l => l.StartsWith(start));
 
         public void Key(char key)
         {
