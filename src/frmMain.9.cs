@@ -108,7 +108,7 @@ namespace DA68Sharp {
                                                                 // center the line and highlight it on the listview display.
                                                                 CenterListViewSourceLine(j);
                                                                 // by adding it to the lineList we can RETURN to it when we collapse the indentations
-                                                                if (lineListPosition < MAX_LINES_REMEMBERED) {
+                                                                if (lineListPosition < MAX_LINES_REMEMBERED - 1) {
                                                                     // The pre-increment means lineListPosition always
                                                                     // indexes the most recent origin line. A value of -1
                                                                     // means there is nothing to return to.
@@ -281,7 +281,7 @@ namespace DA68Sharp {
                                                     // when nothing was picked. In that case neither the
                                                     // selection nor the history changes.
                                                     if (showRef.selectedItem != -1) {
-                                                        if (lineListPosition < MAX_LINES_REMEMBERED) {
+                                                        if (lineListPosition < MAX_LINES_REMEMBERED - 1) {
                                                             lineList[++lineListPosition] = selectedLine;
                                                         } else {
                                                             // shift the whole list to make room
@@ -301,7 +301,7 @@ namespace DA68Sharp {
                                                 }
                                             } else {
                                                 // we didn't offer a dialog so what we do is the same as for the dialog
-                                                if (lineListPosition < MAX_LINES_REMEMBERED) {
+                                                if (lineListPosition < MAX_LINES_REMEMBERED - 1) {
                                                     lineList[++lineListPosition] = selectedLine;
                                                 } else {
                                                     // shift the whole list to make room
@@ -397,7 +397,7 @@ namespace DA68Sharp {
                                     // address shared by several lines pushes one history entry per
                                     // line. The last such line ends up selected.
                                     if (ParseListingLine(listViewSource.Items[i].Text).szAddrValue == address) {
-                                        if (lineListPosition < MAX_LINES_REMEMBERED) {
+                                        if (lineListPosition < MAX_LINES_REMEMBERED - 1) {
                                             lineList[++lineListPosition] = i;
                                         } else {
                                             // shift the whole list to make room

@@ -27,6 +27,8 @@ namespace Security.Tests
 
         private readonly Queue<Action<Form>> answers = new Queue<Action<Form>>();
 
+        private readonly List<Exception> failures = new List<Exception>();
+
         private readonly Timer timer = new Timer { Interval = 50 };
 
         public Driver()
@@ -166,7 +168,15 @@ namespace Security.Tests
                 }
                 if (answers.Count > 0)
                 {
-                    answers.Dequeue()(open);
+                    try
+                    {
+                        answers.Dequeue()(open);
+                    }
+                    catch (Exception failure)
+                    {
+                        failures.Add(failure);
+                        open.DialogResult = DialogResult.Cancel;
+                    }
                 }
                 else
                 {
@@ -187,11 +197,16 @@ namespace Security.Tests
             }
         }
 
+        /// <summary>Closes the form; a failed check inside a dialog's answer fails the test here.</summary>
         public void Dispose()
         {
             Close();
             timer.Dispose();
             Directory.Delete(Dir, true);
+            if (failures.Count > 0)
+            {
+                throw new AggregateException(failures);
+            }
         }
     }
 
