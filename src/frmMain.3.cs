@@ -1035,7 +1035,7 @@ namespace DA68Sharp
                         catch (Exception e)
                         {
                             var dbg = e.Message;
-                            bGoodLoad = false;
+                            bGoodLoad = e is EndOfStreamException;
                         }
                     }
                     if (bGoodLoad)

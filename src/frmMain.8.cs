@@ -29,7 +29,7 @@ namespace DA68Sharp
             string _szFilter = "FLEX Command Files (*.cmd;*.stx;*.bin)|*.cmd;*.stx;*.bin|Motorola S19 Files (*.s19;*.s1;*.txt;*.mxt)|*.s19;*.s1;*.txt;*.mxt|All Files (*.*)|*.*||";
 
             {
-                OpenFileDialog _FileDlg = new OpenFileDialog();
+                SaveFileDialog _FileDlg = new SaveFileDialog();
                 _FileDlg.Filter = _szFilter;
                 _FileDlg.FilterIndex = 3;
                 _FileDlg.RestoreDirectory = true;
@@ -170,7 +170,8 @@ namespace DA68Sharp
 
         private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
         {
-
+            Version version = System.Reflection.Assembly.GetEntryAssembly().GetName().Version;
+            MessageBox.Show(string.Format("DA68Sharp - Disassembler Version {0}", version), "About DA68Sharp");
         }
 
         void helpContentsToolStripMenuItem_Click(object sender, EventArgs e)

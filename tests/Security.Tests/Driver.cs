@@ -168,15 +168,21 @@ namespace Security.Tests
                 }
                 if (answers.Count > 0)
                 {
-                    try
+                    // Run outside the timer's tick, so that a message box the answer opens is
+                    // answered in its turn.
+                    Action<Form> answer = answers.Dequeue();
+                    open.BeginInvoke((Action)(() =>
                     {
-                        answers.Dequeue()(open);
-                    }
-                    catch (Exception failure)
-                    {
-                        failures.Add(failure);
-                        open.DialogResult = DialogResult.Cancel;
-                    }
+                        try
+                        {
+                            answer(open);
+                        }
+                        catch (Exception failure)
+                        {
+                            failures.Add(failure);
+                            open.DialogResult = DialogResult.Cancel;
+                        }
+                    }));
                 }
                 else
                 {
