@@ -109,7 +109,7 @@ namespace DA68Sharp
             this.helpToolStripMenuItem});
             this.menuStrip1.Location = new System.Drawing.Point(0, 0);
             this.menuStrip1.Name = "menuStrip1";
-            this.menuStrip1.Size = new System.Drawing.Size(1184, 24);
+            this.menuStrip1.Size = new System.Drawing.Size(1000, 24);
             this.menuStrip1.TabIndex = 0;
             this.menuStrip1.Text = "menuStrip1";
             // 
@@ -374,7 +374,7 @@ namespace DA68Sharp
             this.toolStripButtonSaveFile});
             this.toolStrip1.Location = new System.Drawing.Point(0, 24);
             this.toolStrip1.Name = "toolStrip1";
-            this.toolStrip1.Size = new System.Drawing.Size(1184, 25);
+            this.toolStrip1.Size = new System.Drawing.Size(1000, 25);
             this.toolStrip1.TabIndex = 1;
             this.toolStrip1.Text = "toolStrip1";
             // 
@@ -408,7 +408,7 @@ namespace DA68Sharp
             this.listViewSource.HideSelection = false;
             this.listViewSource.Location = new System.Drawing.Point(12, 52);
             this.listViewSource.Name = "listViewSource";
-            this.listViewSource.Size = new System.Drawing.Size(880, 697);
+            this.listViewSource.Size = new System.Drawing.Size(696, 697);
             this.listViewSource.TabIndex = 2;
             this.listViewSource.UseCompatibleStateImageBehavior = false;
             this.listViewSource.View = System.Windows.Forms.View.Details;
@@ -482,7 +482,7 @@ namespace DA68Sharp
             this.groupBoxProcessor.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.groupBoxProcessor.Controls.Add(this.radioButton6800);
             this.groupBoxProcessor.Controls.Add(this.radioButton6809);
-            this.groupBoxProcessor.Location = new System.Drawing.Point(904, 52);
+            this.groupBoxProcessor.Location = new System.Drawing.Point(720, 52);
             this.groupBoxProcessor.Name = "groupBoxProcessor";
             this.groupBoxProcessor.Size = new System.Drawing.Size(268, 45);
             this.groupBoxProcessor.TabIndex = 3;
@@ -520,7 +520,7 @@ namespace DA68Sharp
             this.groupBoxOS.Controls.Add(this.radioButtonFLEXOS);
             this.groupBoxOS.Controls.Add(this.radioButtonOS9Module);
             this.groupBoxOS.Controls.Add(this.radioButtonUniFLEXFile);
-            this.groupBoxOS.Location = new System.Drawing.Point(904, 100);
+            this.groupBoxOS.Location = new System.Drawing.Point(720, 100);
             this.groupBoxOS.Name = "groupBoxOS";
             this.groupBoxOS.Size = new System.Drawing.Size(268, 68);
             this.groupBoxOS.TabIndex = 4;
@@ -575,7 +575,7 @@ namespace DA68Sharp
             // 
             this.checkBoxAssemblyOutput.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.checkBoxAssemblyOutput.AutoSize = true;
-            this.checkBoxAssemblyOutput.Location = new System.Drawing.Point(914, 174);
+            this.checkBoxAssemblyOutput.Location = new System.Drawing.Point(730, 174);
             this.checkBoxAssemblyOutput.Name = "checkBoxAssemblyOutput";
             this.checkBoxAssemblyOutput.Size = new System.Drawing.Size(104, 17);
             this.checkBoxAssemblyOutput.TabIndex = 5;
@@ -587,7 +587,7 @@ namespace DA68Sharp
             // 
             this.checkBoxUseOSEquates.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.checkBoxUseOSEquates.AutoSize = true;
-            this.checkBoxUseOSEquates.Location = new System.Drawing.Point(914, 196);
+            this.checkBoxUseOSEquates.Location = new System.Drawing.Point(730, 196);
             this.checkBoxUseOSEquates.Name = "checkBoxUseOSEquates";
             this.checkBoxUseOSEquates.Size = new System.Drawing.Size(103, 17);
             this.checkBoxUseOSEquates.TabIndex = 6;
@@ -599,7 +599,7 @@ namespace DA68Sharp
             // 
             this.checkBoxForceDirectExtendedAddressing.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.checkBoxForceDirectExtendedAddressing.AutoSize = true;
-            this.checkBoxForceDirectExtendedAddressing.Location = new System.Drawing.Point(914, 218);
+            this.checkBoxForceDirectExtendedAddressing.Location = new System.Drawing.Point(730, 218);
             this.checkBoxForceDirectExtendedAddressing.Name = "checkBoxForceDirectExtendedAddressing";
             this.checkBoxForceDirectExtendedAddressing.Size = new System.Drawing.Size(184, 17);
             this.checkBoxForceDirectExtendedAddressing.TabIndex = 7;
@@ -611,7 +611,7 @@ namespace DA68Sharp
             // 
             this.checkBoxFillUnusedWithRMB.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.checkBoxFillUnusedWithRMB.AutoSize = true;
-            this.checkBoxFillUnusedWithRMB.Location = new System.Drawing.Point(914, 240);
+            this.checkBoxFillUnusedWithRMB.Location = new System.Drawing.Point(730, 240);
             this.checkBoxFillUnusedWithRMB.Name = "checkBoxFillUnusedWithRMB";
             this.checkBoxFillUnusedWithRMB.Size = new System.Drawing.Size(125, 17);
             this.checkBoxFillUnusedWithRMB.TabIndex = 8;
@@ -623,7 +623,7 @@ namespace DA68Sharp
             // 
             this.labelMaxSymbolSize.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.labelMaxSymbolSize.AutoSize = true;
-            this.labelMaxSymbolSize.Location = new System.Drawing.Point(914, 267);
+            this.labelMaxSymbolSize.Location = new System.Drawing.Point(730, 267);
             this.labelMaxSymbolSize.Name = "labelMaxSymbolSize";
             this.labelMaxSymbolSize.Size = new System.Drawing.Size(86, 13);
             this.labelMaxSymbolSize.TabIndex = 9;
@@ -632,7 +632,7 @@ namespace DA68Sharp
             // textBoxMaxSymbolSize
             // 
             this.textBoxMaxSymbolSize.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.textBoxMaxSymbolSize.Location = new System.Drawing.Point(1030, 264);
+            this.textBoxMaxSymbolSize.Location = new System.Drawing.Point(846, 264);
             this.textBoxMaxSymbolSize.Name = "textBoxMaxSymbolSize";
             this.textBoxMaxSymbolSize.Size = new System.Drawing.Size(40, 20);
             this.textBoxMaxSymbolSize.TabIndex = 10;
@@ -652,7 +652,7 @@ namespace DA68Sharp
             this.groupBoxControls.Controls.Add(this.buttonOffset16Bit);
             this.groupBoxControls.Controls.Add(this.checkBoxForcedOperand);
             this.groupBoxControls.Controls.Add(this.checkBoxLiteralOperand);
-            this.groupBoxControls.Location = new System.Drawing.Point(904, 292);
+            this.groupBoxControls.Location = new System.Drawing.Point(720, 292);
             this.groupBoxControls.Name = "groupBoxControls";
             this.groupBoxControls.Size = new System.Drawing.Size(268, 150);
             this.groupBoxControls.TabIndex = 11;
@@ -766,7 +766,7 @@ namespace DA68Sharp
             | System.Windows.Forms.AnchorStyles.Right)));
             this.listViewControls.FullRowSelect = true;
             this.listViewControls.HideSelection = false;
-            this.listViewControls.Location = new System.Drawing.Point(904, 450);
+            this.listViewControls.Location = new System.Drawing.Point(720, 450);
             this.listViewControls.Name = "listViewControls";
             this.listViewControls.Size = new System.Drawing.Size(198, 270);
             this.listViewControls.TabIndex = 12;
@@ -778,7 +778,7 @@ namespace DA68Sharp
             // buttonDelete
             // 
             this.buttonDelete.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.buttonDelete.Location = new System.Drawing.Point(1108, 450);
+            this.buttonDelete.Location = new System.Drawing.Point(924, 450);
             this.buttonDelete.Name = "buttonDelete";
             this.buttonDelete.Size = new System.Drawing.Size(64, 23);
             this.buttonDelete.TabIndex = 13;
@@ -789,7 +789,7 @@ namespace DA68Sharp
             // buttonSave
             // 
             this.buttonSave.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.buttonSave.Location = new System.Drawing.Point(1108, 479);
+            this.buttonSave.Location = new System.Drawing.Point(924, 479);
             this.buttonSave.Name = "buttonSave";
             this.buttonSave.Size = new System.Drawing.Size(64, 23);
             this.buttonSave.TabIndex = 14;
@@ -800,7 +800,7 @@ namespace DA68Sharp
             // buttonGo
             // 
             this.buttonGo.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.buttonGo.Location = new System.Drawing.Point(904, 726);
+            this.buttonGo.Location = new System.Drawing.Point(720, 726);
             this.buttonGo.Name = "buttonGo";
             this.buttonGo.Size = new System.Drawing.Size(84, 23);
             this.buttonGo.TabIndex = 15;
@@ -811,7 +811,7 @@ namespace DA68Sharp
             // buttonPause
             // 
             this.buttonPause.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.buttonPause.Location = new System.Drawing.Point(996, 726);
+            this.buttonPause.Location = new System.Drawing.Point(812, 726);
             this.buttonPause.Name = "buttonPause";
             this.buttonPause.Size = new System.Drawing.Size(84, 23);
             this.buttonPause.TabIndex = 16;
@@ -822,7 +822,7 @@ namespace DA68Sharp
             // buttonCancel
             // 
             this.buttonCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.buttonCancel.Location = new System.Drawing.Point(1088, 726);
+            this.buttonCancel.Location = new System.Drawing.Point(904, 726);
             this.buttonCancel.Name = "buttonCancel";
             this.buttonCancel.Size = new System.Drawing.Size(84, 23);
             this.buttonCancel.TabIndex = 17;
@@ -834,7 +834,7 @@ namespace DA68Sharp
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(1184, 761);
+            this.ClientSize = new System.Drawing.Size(1000, 761);
             this.Controls.Add(this.buttonCancel);
             this.Controls.Add(this.buttonPause);
             this.Controls.Add(this.buttonGo);

@@ -176,6 +176,20 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void MaxSymbolSizeWidensTheLabelColumn()
+        {
+            using (Driver d = new Driver())
+            {
+                d.Answer("Yes").Start(d.Data("flex6800.cmd"));
+                d.Get<TextBox>("textBoxMaxSymbolSize").Text = "12";
+                d.Answer("Yes").Click("buttonGo");
+
+                Assert.Contains("maxsymbolsize,12", File.ReadAllLines(Path.Combine(d.Dir, "flex6800.ctl")));
+                Assert.Contains(d.Lines, l => l.StartsWith("0106  BD 0110                JSR      L0110"));
+            }
+        }
+
+        [Fact]
         public void FillUnusedWithRmbAndForceExtendedAddressing()
         {
             using (Driver d = new Driver())
