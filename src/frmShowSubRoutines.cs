@@ -7,26 +7,36 @@ namespace DA68Sharp
 {
     /// <summary>
     /// Lists the subroutines found by the disassembly; selectedAddress is the picked one as four
-    /// hex digits, "" when none was picked.
+    /// hex digits, "" when none was picked. frmShowLoadRanges lists its ranges the same way.
     /// </summary>
     public partial class frmShowSubRoutines : Form
     {
         public string selectedAddress = "";
 
         public frmShowSubRoutines(Dictionary<int, string> subRoutines)
+            : this("Subroutines", "Label", subRoutines.OrderBy(s => s.Key).Select(s => new[] { s.Key.ToString("X4"), s.Value }))
+        {
+        }
+
+        /// <summary>
+        /// Each row is an address of four hex digits and the text shown beside it.
+        /// </summary>
+        protected frmShowSubRoutines(string title, string secondColumn, IEnumerable<string[]> rows)
         {
             InitializeComponent();
-            foreach (KeyValuePair<int, string> subRoutine in subRoutines.OrderBy(s => s.Key))
+            Text = title;
+            columnHeaderName.Text = secondColumn;
+            foreach (string[] row in rows)
             {
-                listViewSubRoutines.Items.Add(subRoutine.Key.ToString("X4")).SubItems.Add(subRoutine.Value);
+                listViewAddresses.Items.Add(row[0]).SubItems.Add(row[1]);
             }
         }
 
         private void buttonOK_Click(object sender, EventArgs e)
         {
-            if (listViewSubRoutines.SelectedItems.Count > 0)
+            if (listViewAddresses.SelectedItems.Count > 0)
             {
-                selectedAddress = listViewSubRoutines.SelectedItems[0].Text;
+                selectedAddress = listViewAddresses.SelectedItems[0].Text;
             }
             DialogResult = DialogResult.OK;
         }
@@ -46,31 +56,31 @@ namespace DA68Sharp
 
         private void InitializeComponent()
         {
-            this.listViewSubRoutines = new System.Windows.Forms.ListView();
+            this.listViewAddresses = new System.Windows.Forms.ListView();
             this.columnHeaderAddress = new System.Windows.Forms.ColumnHeader();
             this.columnHeaderName = new System.Windows.Forms.ColumnHeader();
             this.buttonOK = new System.Windows.Forms.Button();
             this.buttonCancel = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
-            // listViewSubRoutines
+            // listViewAddresses
             // 
-            this.listViewSubRoutines.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            this.listViewAddresses.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.listViewSubRoutines.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
+            this.listViewAddresses.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.columnHeaderAddress,
             this.columnHeaderName});
-            this.listViewSubRoutines.FullRowSelect = true;
-            this.listViewSubRoutines.HideSelection = false;
-            this.listViewSubRoutines.Location = new System.Drawing.Point(12, 12);
-            this.listViewSubRoutines.MultiSelect = false;
-            this.listViewSubRoutines.Name = "listViewSubRoutines";
-            this.listViewSubRoutines.Size = new System.Drawing.Size(260, 300);
-            this.listViewSubRoutines.TabIndex = 0;
-            this.listViewSubRoutines.UseCompatibleStateImageBehavior = false;
-            this.listViewSubRoutines.View = System.Windows.Forms.View.Details;
-            this.listViewSubRoutines.DoubleClick += new System.EventHandler(this.buttonOK_Click);
+            this.listViewAddresses.FullRowSelect = true;
+            this.listViewAddresses.HideSelection = false;
+            this.listViewAddresses.Location = new System.Drawing.Point(12, 12);
+            this.listViewAddresses.MultiSelect = false;
+            this.listViewAddresses.Name = "listViewAddresses";
+            this.listViewAddresses.Size = new System.Drawing.Size(260, 300);
+            this.listViewAddresses.TabIndex = 0;
+            this.listViewAddresses.UseCompatibleStateImageBehavior = false;
+            this.listViewAddresses.View = System.Windows.Forms.View.Details;
+            this.listViewAddresses.DoubleClick += new System.EventHandler(this.buttonOK_Click);
             // 
             // columnHeaderAddress
             // 
@@ -111,7 +121,7 @@ namespace DA68Sharp
             this.ClientSize = new System.Drawing.Size(284, 357);
             this.Controls.Add(this.buttonCancel);
             this.Controls.Add(this.buttonOK);
-            this.Controls.Add(this.listViewSubRoutines);
+            this.Controls.Add(this.listViewAddresses);
             this.MinimizeBox = false;
             this.Name = "frmShowSubRoutines";
             this.ShowInTaskbar = false;
@@ -122,7 +132,7 @@ namespace DA68Sharp
 
         #endregion
 
-        private System.Windows.Forms.ListView listViewSubRoutines;
+        private System.Windows.Forms.ListView listViewAddresses;
         private System.Windows.Forms.ColumnHeader columnHeaderAddress;
         private System.Windows.Forms.ColumnHeader columnHeaderName;
         private System.Windows.Forms.Button buttonOK;

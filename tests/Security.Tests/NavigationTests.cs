@@ -161,7 +161,7 @@ namespace Security.Tests
                 d.Select(0);
                 d.Answer(f =>
                 {
-                    ListView list = f.Get<ListView>("listViewSubRoutines");
+                    ListView list = f.Get<ListView>("listViewAddresses");
                     Assert.Equal(new[] { "0100", "0120", "0130", "0200" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
                     list.Items[2].Selected = true;
                     Driver.Press(f, "Go to");
@@ -170,7 +170,7 @@ namespace Security.Tests
 
                 d.Answer(f =>
                 {
-                    ListView list = f.Get<ListView>("listViewLoadRanges");
+                    ListView list = f.Get<ListView>("listViewAddresses");
                     Assert.Equal(new[] { "0100-010E", "0120-0123", "0130-0132", "0200-0201" },
                                  list.Items.Cast<ListViewItem>().Select(i => i.Text + "-" + i.SubItems[1].Text));
                     list.Items[3].Selected = true;
