@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.IO.Pipes;
 using System.Threading;
 
@@ -5,7 +7,7 @@ namespace DA68Sharp
 {
     /// <summary>
     /// Waits on the named pipe DA68SharpNamedPipeServer on a thread of its own, one client at a
-    /// time, until it is stopped.
+    /// time, until it is stopped. Only the first running instance of the program serves the pipe.
     /// </summary>
     public class PipeServer
     {
@@ -19,15 +21,23 @@ namespace DA68Sharp
 
         public void Start()
         {
+            if (AnotherServerIsRunning())
+            {
+                return;
+            }
             running = true;
             serverThread = new Thread(ServerLoop) { IsBackground = true };
             serverThread.Start();
         }
 
+        /// <summary>
+        /// False only while this server waits for a client, the one case in which a client must
+        /// connect before the server can stop.
+        /// </summary>
         public bool HasClient()
         {
             NamedPipeServerStream current = pipe;
-            return current != null && current.IsConnected;
+            return !running || (current != null && current.IsConnected);
         }
 
         public void AbortThread()
@@ -43,6 +53,22 @@ namespace DA68Sharp
                 pipe?.Dispose();
             }
             serverThread = null;
+        }
+
+        private static bool AnotherServerIsRunning()
+        {
+            using (NamedPipeClientStream client = new NamedPipeClientStream(".", PipeName))
+            {
+                try
+                {
+                    client.Connect(100);
+                    return true;
+                }
+                catch (Exception e) when (e is TimeoutException || e is IOException)
+                {
+                    return false;
+                }
+            }
         }
 
         private void ServerLoop()
