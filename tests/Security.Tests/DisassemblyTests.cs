@@ -176,6 +176,32 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void Direct6800OperandsAndBackwardBranchAndTheirForcedForms()
+        {
+            // LDAA $20, STAB $21, LDAA $0022, BRA -10, RTS
+            foreach (bool force in new[] { false, true })
+            {
+                using (Driver d = new Driver())
+                {
+                    d.Answer("No").Start(d.Write("dir.cmd", Driver.Flex(0x100, 0x96, 0x20, 0xD7, 0x21, 0xB6, 0x00, 0x22, 0x20, 0xF6, 0x39)));
+                    Check(d, "checkBoxForceDirectExtendedAddressing", force);
+                    d.Answer("No").Click("buttonGo");
+
+                    string direct = force ? "<" : "", extended = force ? ">" : "";
+                    Assert.Equal(new[]
+                    {
+                        "0100  96 20   L0100      LDA A    " + direct + "L0020",
+                        "0102  D7 21              STA B    " + direct + "L0021",
+                        "0104  B6 0022            LDA A    " + extended + "L0022",
+                        "0107  20 F6              BRA      L00FF",
+                        "0109  39                 RTS",
+                    }, d.Lines.Where(l => l.StartsWith("01")).Select(l => l.TrimEnd()));
+                    Assert.Contains("00FF          L00FF      EQU      $00FF", d.Lines);
+                }
+            }
+        }
+
+        [Fact]
         public void MaxSymbolSizeWidensTheLabelColumn()
         {
             using (Driver d = new Driver())
@@ -209,8 +235,8 @@ namespace Security.Tests
         {
             using (Driver d = new Driver())
             {
-                // 4000 NOPs at $1000 in 0x02 records of 250 bytes.
-                byte[] file = Enumerable.Range(0, 16).SelectMany(r => new byte[] { 2, (byte)(0x10 + r * 250 / 256), (byte)(r * 250), 250 }
+                // 12000 NOPs at $1000 in 0x02 records of 250 bytes.
+                byte[] file = Enumerable.Range(0, 48).SelectMany(r => new byte[] { 2, (byte)(0x10 + r * 250 / 256), (byte)(r * 250), 250 }
                     .Concat(Enumerable.Repeat((byte)0x01, 250))).ToArray();
                 d.Answer("Yes").Start(d.Write("nops.cmd", file));
                 Button pause = d.Get<Button>("buttonPause");
