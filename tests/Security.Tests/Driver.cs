@@ -38,6 +38,7 @@ namespace Security.Tests
             Program.programKey = Registry.CurrentUser.CreateSubKey(@"Software\DA68Sharp");
             Program.preferencesKey = Registry.CurrentUser.CreateSubKey(@"Software\DA68Sharp\Preferences");
             Program.forcedSticky = Program.literalSticky = false;
+            Program.LEN_LABEL = 8;
             timer.Tick += AnswerOpenDialog;
             timer.Start();
         }
