@@ -604,7 +604,8 @@ namespace DA68Sharp
                             m_strEndComment = dlg.m_strEndComment;
                             m_strAfterComment = dlg.m_strAfterComment;
 
-                            // Only changes to the comments set the flag. A label change is tracked
+                            // Only changes to the comments set the flag, and an unchanged dialog
+                            // leaves earlier unsaved changes flagged. A label change is tracked
                             // through the symbol functions.
                             if ( !m_strBeforeComment.Equals( originalBefore, StringComparison.Ordinal )
                                 || !m_strEndComment.Equals( originalEnd, StringComparison.Ordinal )
@@ -612,10 +613,6 @@ namespace DA68Sharp
                                 )
                             {
                                 m_nCommentChangesMade = true;
-                            }
-                            else
-                            {
-                                m_nCommentChangesMade = false;
                             }
 
                             buttonSave.Enabled = (m_nSymbolChangesMade || m_nCommentChangesMade || m_nControlChangesMade );

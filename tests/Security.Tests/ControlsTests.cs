@@ -244,9 +244,14 @@ namespace Security.Tests
                 d.Answer("No").Answer("No").Item("closeToolStripMenuItem").PerformClick();
                 Assert.NotEmpty(d.Lines);
 
+                At(d, "0105");
+                d.Answer(f => { f.Get<TextBox>("textBoxEndComment").Text = "kept"; Driver.Press(f, "OK"); }).Key('\r');
+                At(d, "0108");
+                d.Answer(f => { f.Get<TextBox>("textBoxLabel").Text = "DONE"; Driver.Press(f, "OK"); }).Key('\r');
                 d.Answer("Yes").Answer("Yes").Item("closeToolStripMenuItem").PerformClick();
                 Assert.Empty(d.Lines);
                 Assert.Contains("010B,W", File.ReadAllLines(Path.Combine(d.Dir, "ctl.ctl")));
+                Assert.Equal(new[] { "0105,     0,E,kept" }, File.ReadAllLines(Path.Combine(d.Dir, "ctl.cmt")));
                 Assert.Equal(new[] { "Tables have changed. Do you want to save them?\r\n\r\nIf you do not save them, changes will be lost.",
                                      "Tables have changed. Do you want to save them?" },
                              d.Messages.Skip(1).Take(2));
