@@ -100,6 +100,21 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void GoToOperandAndReferenceInTheEarlierListingBeforeGo()
+        {
+            using (Driver d = Disassembled())
+            {
+                d.Close();
+                d.Answer("Yes").Start(System.IO.Path.Combine(d.Dir, "nav.cmd"));
+                d.Select(d.IndexOf("0103  "));
+                d.Click("gotoOperandToolStripMenuItem");
+                Assert.Equal("0130", Selected(d));
+                d.Click("gotoReferenceToolStripMenuItem");
+                Assert.Equal("0103", Selected(d));
+            }
+        }
+
+        [Fact]
         public void ReturnHistoryKeepsTheNewestJumpsPastItsSize()
         {
             using (Driver d = Disassembled())
