@@ -75,6 +75,18 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void KeyActsOnTheSelectedLineThoughAnotherLineStartsWithIt()
+        {
+            using (Driver d = new Driver())
+            {
+                d.Answer("Yes").Start(d.Data("flex6800.cmd"));
+                d.Click("buttonGo");
+                At(d, "0120"); d.Key('a');
+                Assert.Equal(new[] { "0120,A" }, ControlRows(d));
+            }
+        }
+
+        [Fact]
         public void ForcedWinsOverLiteralAndDeleteRemovesTheSelectedControls()
         {
             using (Driver d = new Driver())

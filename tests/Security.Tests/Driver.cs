@@ -138,10 +138,15 @@ namespace Security.Tests
 
         public int IndexOf(string start) => Lines.FindIndex(l => l.StartsWith(start));
 
+        /// <summary>Types the key in the listing: its key-down (WM_KEYDOWN), then its character (WM_CHAR).</summary>
         public void Key(char key)
         {
-            typeof(ListView).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(Listing, new object[] { new KeyPressEventArgs(key) });
+            Listing.Focus();
+            foreach (int message in new[] { 0x100, 0x102 })
+            {
+                typeof(Control).GetMethod("ProcessKeyMessage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Listing,
+                    new object[] { Message.Create(Listing.Handle, message, (IntPtr)(message == 0x100 ? char.ToUpper(key) : key), IntPtr.Zero) });
+            }
             Application.DoEvents();
         }
 
