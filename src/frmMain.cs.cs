@@ -719,6 +719,9 @@ namespace DA68Sharp
                                 else
                                 {
                                     DeleteSymbol(sAddr);
+                                    // Operands of this address get the name Go gives an address
+                                    // without a label.
+                                    m_szSymbol = "L" + HexToAscii(sAddr);
                                     pszText = pszText.Substring(0, OFFSET_LABEL) + "        " + pszText.Substring(OFFSET_LABEL + m_nLenLabel);
                                 }
 

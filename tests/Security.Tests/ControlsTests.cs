@@ -150,6 +150,21 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void ClearingALabelGivesItsOperandsTheNameGoGivesThem()
+        {
+            using (Driver d = new Driver())
+            {
+                d.Answer("Yes").Start(d.Data("flex6800.cmd"));
+                d.Click("buttonGo");
+                At(d, "0120");
+                d.Answer(f => { f.Get<TextBox>("textBoxLabel").Text = "MSG"; Driver.Press(f, "OK"); }).Key('\r');
+                At(d, "0110");
+                d.Answer(f => { f.Get<TextBox>("textBoxLabel").Text = ""; Driver.Press(f, "OK"); }).Key('\r');
+                Assert.Contains("0106  BD 0110            JSR      L0110", Code(d));
+            }
+        }
+
+        [Fact]
         public void LabelAndCommentsReplaceOperandsAndComeBackFromTheControlFile()
         {
             using (Driver d = new Driver())
