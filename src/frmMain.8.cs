@@ -298,6 +298,8 @@ namespace DA68Sharp
                 {
                     listViewSource.Items.Clear();
                 }
+                // A cancelled run can leave a line half built.
+                csSendOutMessage = "";
 
                 // The flag is cleared before DisAssemble so the re-entry guard above does not
                 // block it.

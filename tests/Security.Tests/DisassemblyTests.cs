@@ -263,6 +263,13 @@ namespace Security.Tests
                 Assert.DoesNotContain(d.Lines, l => l.Contains("END"));
                 Assert.True(d.Get<Button>("buttonGo").Enabled);
                 Assert.False(pause.Enabled);
+
+                timer = new Timer { Interval = 20 };
+                timer.Tick += (s, e) => { d.Click("buttonCancel"); timer.Stop(); };
+                timer.Start();
+                d.Click("buttonGo");
+                timer.Dispose();
+                Assert.Equal("*", d.Lines[0].Trim());
             }
         }
     }
