@@ -371,7 +371,7 @@ namespace DA68Sharp
         //
         /////////////////////////////////////////////////////////////////
 
-        private void ProcessFile(string filename)
+        private void ProcessFile(string filename, string controlFile)
         {
             char[] whiteSpace = new char[] { '\r', '\n', '\t', ' ' };
             
@@ -381,11 +381,13 @@ namespace DA68Sharp
             m_cCmdFileName = Path.GetFileName(filename).Replace("\\", "/");
             m_cCmdPathName = filename;
             string directory = Path.GetDirectoryName(m_cCmdPathName).Replace("\\", "/");
-            m_cCtlFileTitle = m_cCmdFileTitle;
-            m_cCtlFileName = m_cCmdFileTitle + ".ctl";
-            m_cCtlPathName = directory + "/" + m_cCtlFileName;
-            m_cSymPathName = directory + "/" + m_cCtlFileTitle + ".sym";
-            m_cCmtPathName = directory + "/" + m_cCtlFileTitle + ".cmt";
+            // The tables are named after the control file opened, or after the binary.
+            string controlDirectory = Path.GetDirectoryName(controlFile).Replace("\\", "/");
+            m_cCtlFileTitle = Path.GetFileNameWithoutExtension(controlFile).Replace("\\", "/");
+            m_cCtlFileName = m_cCtlFileTitle + ".ctl";
+            m_cCtlPathName = controlDirectory + "/" + m_cCtlFileName;
+            m_cSymPathName = controlDirectory + "/" + m_cCtlFileTitle + ".sym";
+            m_cCmtPathName = controlDirectory + "/" + m_cCtlFileTitle + ".cmt";
             m_cOutFileTitle = m_cCmdFileTitle;
             m_cOutFileName = m_cCmdFileTitle + "_sharp.dis";
             m_cOutPathName = directory + "/" + m_cOutFileName;
@@ -614,7 +616,7 @@ namespace DA68Sharp
                 }
             }
 
-            ProcessFile(cmdFileName);
+            ProcessFile(cmdFileName, fileName);
         }
 
         private void openToolStripMenuItem_Click(object sender, EventArgs e)
@@ -937,7 +939,9 @@ namespace DA68Sharp
                         m_fpCtlOutput.Write("options\n");
                         m_fpCtlOutput.Write(string.Format("{0},{1}\n", "processor", radioButton6800.Checked ? "6800" : "6809"));
                         m_fpCtlOutput.Write(string.Format("{0},{1}\n", "maxsymbolsize", textBoxMaxSymbolSize.Text));
-                        m_fpCtlOutput.Write(string.Format("{0},{1}\n", "binaryFile", m_cCmdFileName));
+                        // A control file saved in another folder than the binary names its full path.
+                        m_fpCtlOutput.Write(string.Format("{0},{1}\n", "binaryFile", Path.GetDirectoryName(Path.GetFullPath(m_cCtlPathName)) == Path.GetDirectoryName(Path.GetFullPath(m_cCmdPathName))
+                            ? m_cCmdFileName : Path.GetFullPath(m_cCmdPathName).Replace("\\", "/")));
                         // The 6809 accepts all four OS choices, but the 6800 accepts only None or
                         // FLEX. If no valid choice is checked, None is selected and written, so
                         // the file always names an OS mode.

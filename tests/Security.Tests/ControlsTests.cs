@@ -254,6 +254,24 @@ namespace Security.Tests
                 Assert.Contains("binaryFile,ctl.cmd", File.ReadAllLines(other));
                 Assert.True(File.Exists(Path.Combine(d.Dir, "other.sym")));
                 Assert.True(File.Exists(Path.Combine(d.Dir, "other.cmt")));
+
+                At(d, "0110");
+                d.Answer(f => { f.Get<TextBox>("textBoxLabel").Text = "MSG"; Driver.Press(f, "OK"); }).Key('\r');
+                d.Click("buttonSave");
+                string far = Path.Combine(Directory.CreateDirectory(Path.Combine(d.Dir, "far")).FullName, "far.ctl");
+                d.AnswerFile(far).Item("saveAsToolStripMenuItem").PerformClick();
+                Application.DoEvents();
+                d.Close();
+                foreach (string reopened in new[] { other, far })
+                {
+                    d.Start(reopened);
+                    d.Click("buttonGo");
+                    Assert.Contains("* using control table file " + Path.GetFileName(reopened), d.Lines.Select(l => l.Trim()));
+                    Assert.Contains("0105  BD 0110            JSR      MSG", Code(d));
+                    Assert.Contains("010B     1234            FDB      $1234", Code(d));
+                    d.Close();
+                }
+                Assert.DoesNotContain(File.ReadAllLines(Path.Combine(d.Dir, "ctl.sym")), l => l.Contains("MSG"));
             }
         }
 
