@@ -9,6 +9,7 @@ using System.Security.Cryptography;
 using System.Reflection.Emit;
 using System.Runtime.Versioning;
 using System.Runtime.ConstrainedExecution;
+using System.Text.RegularExpressions;
 
 namespace DA68Sharp
 {
@@ -923,6 +924,9 @@ namespace DA68Sharp
         public void FindNext( int selectedIndex )
         {
             int index = 0;
+            // With whole word, the text counts only where no letter, digit or '_' stands beside it.
+            string word = matchMatchWholeWordOnly ? @"(?<!\w){0}(?!\w)" : "{0}";
+            Regex pattern = new Regex(string.Format(word, Regex.Escape(searchString)), matchCase ? RegexOptions.None : RegexOptions.IgnoreCase);
     
             if (searchDirection == 1) {
                 index = selectedIndex + 1;
@@ -945,6 +949,8 @@ namespace DA68Sharp
                             match = true;
                         }
                     }
+
+                    match = match && pattern.IsMatch(target);
 
                     if ( match == true )
                     {
@@ -987,6 +993,8 @@ namespace DA68Sharp
                         }
                     }
 
+                    match = match && pattern.IsMatch(target);
+
                     if ( match == true )
                     {
                         String pszText = listViewSource.Items[index].Text;
@@ -1003,6 +1011,15 @@ namespace DA68Sharp
                     }
                     
                     index--;
+                }
+            }
+
+            // Mark all selects every line of the listing that matches, besides the one found.
+            for (int i = 0; markAll && i < listViewSource.Items.Count; i++)
+            {
+                if (pattern.IsMatch(listViewSource.Items[i].Text))
+                {
+                    listViewSource.Items[i].Selected = true;
                 }
             }
 

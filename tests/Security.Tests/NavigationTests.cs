@@ -29,12 +29,14 @@ namespace Security.Tests
 
         private static string Selected(Driver d) => d.Listing.SelectedItems.Cast<ListViewItem>().Single().Text.Substring(0, 4);
 
-        private static void Find(Driver d, string text, bool matchCase = false, bool up = false, string then = null)
+        private static void Find(Driver d, string text, bool matchCase = false, bool up = false, string then = null, bool wholeWord = false, bool markAll = false)
         {
             d.Answer(f =>
             {
                 f.Get<ComboBox>("comboBoxFindWhat").Text = text;
                 f.Get<CheckBox>("checkBoxMatchCase").Checked = matchCase;
+                f.Get<CheckBox>("checkBoxMatchWholeWordOnly").Checked = wholeWord;
+                f.Get<CheckBox>("checkBoxMarkAll").Checked = markAll;
                 f.Get<RadioButton>(up ? "radioButtonUp" : "radioButtonDown").Checked = true;
                 Driver.Press(f, "Find");
             });
@@ -74,6 +76,27 @@ namespace Security.Tests
                     Driver.Press(f, "Cancel");
                 }).Click("findToolStripMenuItem");
                 Assert.Equal(0, d.Unanswered);
+            }
+        }
+
+        [Fact]
+        public void FindWholeWordOnlyAndMarkAll()
+        {
+            using (Driver d = Disassembled())
+            {
+                d.Select(0);
+                Find(d, "l012", wholeWord: true, then: "OK");
+                Assert.Equal("String not found", d.Messages.Last());
+                Find(d, "l0120", wholeWord: true);
+                Assert.Equal("0100", Selected(d));
+                d.Select(d.Lines.Count - 1);
+                Find(d, "L013", up: true, wholeWord: true, then: "OK");
+                Assert.Equal("String not found", d.Messages.Last());
+
+                d.Select(0);
+                Find(d, "L0200", markAll: true);
+                Assert.Equal(Enumerable.Range(0, d.Lines.Count).Where(i => d.Lines[i].Contains("L0200")), d.Listing.SelectedIndices.Cast<int>().OrderBy(i => i));
+                Assert.Equal(d.IndexOf("0106  "), d.Listing.FocusedItem.Index);
             }
         }
 
