@@ -35,7 +35,7 @@ namespace DA68Sharp
             + "  I  Instruction    the bytes are instructions; tick Forced to write the operand as a\r\n"
             + "                    number instead of a label, or Literal to write it as characters.\r\n"
             + "  W  Word           the bytes are 16-bit values (FDB, no labels).\r\n"
-            + "  O  Offset        the words are offsets from a base address that you are asked for.\r\n"
+            + "  O  Offset         the words are offsets from a base address that you are asked for.\r\n"
             + "  The listing's context menu sets a Forced, Literal or Normal operand for one line.\r\n"
             + "  Delete removes the controls selected in the controls list; a double-click there goes\r\n"
             + "  to that address in the listing. Press Go again to see the effect.\r\n"
