@@ -796,6 +796,9 @@ namespace DA68Sharp {
         addressForCommentOnModeChange = 0xffff;
 
         listViewSource.BeginUpdate();
+        // Mono's list view finds no place for lines added since BeginUpdate, so it is neither
+        // drawn nor pointed at until EndUpdate.
+        listViewSource.Visible = false;
         this.Cursor             = Cursors.WaitCursor;
 
         m_bPass2Flag = 0;
@@ -915,6 +918,7 @@ namespace DA68Sharp {
         } while (m_bAbort == false && m_bPass2Flag <= 1);
         this.Cursor = Cursors.Default;
         listViewSource.EndUpdate();
+        listViewSource.Visible = true;
 
         if (m_bAbort == false) {
             // The leading padding is the sum of the address, opcode and operand-value column
