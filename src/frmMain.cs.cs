@@ -1184,10 +1184,6 @@ namespace DA68Sharp
             }
         }
 
-        /// <summary>
-        /// Single keys set how the selected line is decoded. Enter opens the comment dialog and N
-        /// opens it with "N" passed in.
-        /// </summary>
         // The keys that listViewSource_KeyPress acts on are taken here, so that the list view's
         // own search for a line starting with that character (Mono's) leaves the selection alone.
         private void frmMain_KeyDown(object sender, KeyEventArgs e)
@@ -1195,6 +1191,10 @@ namespace DA68Sharp
             e.Handled = listViewSource.Focused && !e.Control && !e.Alt && "AHB7IWON".IndexOf((char)e.KeyCode) >= 0;
         }
 
+        /// <summary>
+        /// Single keys set how the selected line is decoded. Enter opens the comment dialog and N
+        /// opens it with "N" passed in.
+        /// </summary>
         private void listViewSource_KeyPress(object sender, KeyPressEventArgs e)
         {
             switch ((int)e.KeyChar)
