@@ -1469,9 +1469,9 @@ namespace DA68Sharp
 				this.myOwnRecentFileGotClicked_handler, this.myOwnRecentFilesGotCleared_handler);
 
 			// Only the second argument is opened, and only when there are at least two. A single
-			// argument is ignored here.
+			// argument is ignored here. A name without a folder is taken from the current folder.
 			if (args.Count > 1)
-				OpenTheFileForProcessing(args[1]);
+				OpenTheFileForProcessing(Path.GetFullPath(args[1]));
 		}
 	}
 }

@@ -22,6 +22,30 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void ABareNameOnTheCommandLineIsTakenFromTheCurrentFolder()
+        {
+            using (Driver d = new Driver())
+            {
+                string binary = d.Data("flex6800.cmd");
+                string current = Directory.GetCurrentDirectory();
+                Directory.SetCurrentDirectory(d.Dir);
+                try
+                {
+                    d.Answer("Yes").Start("flex6800.cmd");
+                    d.Click("buttonGo");
+                }
+                finally
+                {
+                    Directory.SetCurrentDirectory(current);
+                }
+
+                Assert.True(File.Exists(Path.Combine(d.Dir, "flex6800.ctl")));
+                Assert.True(File.Exists(Path.Combine(d.Dir, "flex6800_sharp.dis")));
+                Assert.Equal(binary, ((ToolStripMenuItem)d.Item("recentFilesToolStripMenuItem")).DropDownItems[0].Text);
+            }
+        }
+
+        [Fact]
         public void ToolbarOpenShowsTheListingOfAnEarlierRun()
         {
             using (Driver d = new Driver())
