@@ -375,12 +375,11 @@ namespace DA68Sharp
                 // example "$1A,x" reads as 0x1A.
                 if ((ch >= '0' && ch <= '9') || (ch >= 'A' && ch <= 'F') || (ch >= 'a' && ch <= 'f'))
                 {
-                    // Letters are first moved down by 7 so that 'A' (65) lands right after '9'.
-                    // Subtracting 48 then gives 10..15. Lower case 'a' (97) becomes 42 after both
-                    // steps, so it does not yield 10.
+                    // Letters are first made upper case and moved down by 7 so that 'A' (65)
+                    // lands right after '9'. Subtracting 48 then gives 10..15.
                     if (ch > '9')
                     {
-                        ch -= 7;
+                        ch = (byte)(char.ToUpper((char)ch) - 7);
                     }
 
                     ch -= 48;
@@ -408,7 +407,7 @@ namespace DA68Sharp
                 {
                     if (ch > '9')
                     {
-                        ch -= 7;
+                        ch = (byte)(char.ToUpper((char)ch) - 7);
                     }
 
                     ch -= 48;
@@ -923,6 +922,7 @@ namespace DA68Sharp
             // The label length goes back to 8 before each load, so a maxsymbolsize from a previous
             // control file does not carry over.
             Program.LEN_LABEL = 8;
+            m_nLenLabel = Program.LEN_LABEL;
 
             // Clear ListView control
             listViewControls.Items.Clear();
@@ -1165,11 +1165,13 @@ namespace DA68Sharp
                         }
 
                         m_ctl_count++;
-                        // The row that overflows is already in the list before the error shows, so
-                        // the list holds CTL_SIZE + 1 rows.
+                        // The row that overflows is already in the list when the error shows, so
+                        // it is taken out again and the list holds CTL_SIZE rows.
                         if (m_ctl_count > CTL_SIZE)
                         {
                             MessageBox.Show("Error - Control table overflow", "Error");
+                            lvi.Remove();
+                            m_ctl_count--;
                             break;
                         }
                     }
@@ -1179,6 +1181,12 @@ namespace DA68Sharp
 
                 m_nControlChangesMade = false;
                 buttonSave.Enabled = (m_nSymbolChangesMade || m_nCommentChangesMade || m_nControlChangesMade);
+            }
+            else if (m_fpCtlInput != null)
+            {
+                // An empty control file holds nothing to read.
+                m_fpCtlInput.Close();
+                m_fpCtlInput = null;
             }
 
             buttonDelete.Enabled = true;

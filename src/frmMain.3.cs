@@ -171,7 +171,7 @@ namespace DA68Sharp
                                 }
                                 for (int idx = 0; idx < paramCount; idx++)
                                 {
-                                    string[] typeAndLoc = valSegments[idx].Split(new Char[] { ':' });
+                                    string[] typeAndLoc = (valSegments[idx] ?? "").Split(new Char[] { ':' });
                                     if (typeAndLoc.Length == 2)
                                     {
                                         tmp = typeAndLoc[0];
@@ -637,14 +637,15 @@ namespace DA68Sharp
                                 // Probes for a FLEX binary. 0x02 starts a data record (02, address
                                 // high, address low, count, data) and 0x16 a transfer record (16,
                                 // address high, address low). Any other byte, such as padding, is
-                                // skipped one at a time.
+                                // skipped one at a time. A read that gets nothing is the end of the
+                                // file and ends the probe.
                                 var bytesRead = 2;
                                 val = m_fpCmd.Read(tmpBuf, 2, 2);
                                 bytesRead += val;
                                 {
                                     if (val == 2)
                                     {
-                                        while (m_fpCmd.BaseStream.Position != (m_fpCmd.BaseStream.Length - 1))
+                                        while ((m_fpCmd.BaseStream.Position != (m_fpCmd.BaseStream.Length - 1)) && (val > 0))
                                         {
                                             if (tmpBuf[0] == 0x02 || tmpBuf[0] == 0x16)
                                             {
@@ -1082,6 +1083,11 @@ namespace DA68Sharp
                         // they shouldn't even be there in debug
                         break;
                 }
+            }
+            // A run that reaches $FFFF ends with the address space.
+            if (getAddrs)
+            {
+                loadedRanges[loadedRanges.Count - 1].end = 0xFFFF;
             }
             fileIsLoaded = rv;
             return rv;

@@ -25,7 +25,7 @@ namespace DA68Sharp
 
 		private void AddRMBToListView(String rmbLine)
 		{
-			rmbLine.TrimEnd(new char[] { ' ' });
+			rmbLine = rmbLine.TrimEnd(new char[] { ' ' });
 			CONTROL_INFO newCtlInfo = null;
 			if (rmbLine.Length > 4)
 			{
@@ -109,7 +109,7 @@ namespace DA68Sharp
 											AddRMBToListView(localRMBLine);
 											localPrevSymbol = localString;
 											localStartRMBAddress = aValue;
-											newCount = 0;
+											newCount = 1;
 										}
 										else
 										{
@@ -142,6 +142,7 @@ namespace DA68Sharp
 						}
 					}
 					inCode = true;
+					startAddressOfRMBBlock = 0;
 					rmbCount = 0;
 					m_nStillData = true;
 					m_sCurrentAddress = m_sDataPtr;
@@ -170,7 +171,7 @@ namespace DA68Sharp
 								// Start new block if needed
 								SendOut(CheckTick("'\r\n"), true);
 								DoHexLineCommentOnNewLine();
-								DoBeforeComments(localStartRMBAddress);
+								DoBeforeComments(m_sDataPtr);
 								BuildDoHexLine(8, false, "FCB", 0x3F);
 								startAddressOfRMBBlock = m_sDataPtr;
 							}
@@ -249,7 +250,7 @@ namespace DA68Sharp
 
 			if (m_ctl_count > 0)
 			{
-				if ((addr == ctl_table[m_last_ctl].addr) && (m_last_ctl != CTL_SIZE))
+				if ((m_last_ctl != CTL_SIZE) && (addr == ctl_table[m_last_ctl].addr))
 				{
 					currentControlInfo.controlType = ctl_table[m_last_ctl].type.ToString();
 					if (currentControlInfo.controlType == "O")
@@ -439,7 +440,7 @@ namespace DA68Sharp
 					{
 						if (str[i] == '\n')
 						{
-							csSendOutMessage.TrimEnd(new Char[] { ' ' });
+							csSendOutMessage = csSendOutMessage.TrimEnd(new Char[] { ' ' });
 							CONTROL_INFO newCtlInfo = null;
 							// The first four characters are the hex address column. A blank
 							// address means the line has no control information.
@@ -1253,10 +1254,10 @@ namespace DA68Sharp
 					else
 					{
 						Int32 localId = 0;
-						GetSymbol((UInt16)value, out localId);
-						// A blank 8-space m_szSymbol means no name is usable, so the raw hex value
-						// is shown instead. Any other content is taken as a symbol to print.
-						if (!String.Equals(m_szSymbol, "        ", StringComparison.Ordinal))
+						Boolean localFound = GetSymbol((UInt16)value, out localId);
+						// No symbol, or a blank 8-space m_szSymbol, means no name is usable, so the
+						// raw hex value is shown instead. Any other content is a symbol to print.
+						if (localFound && !String.Equals(m_szSymbol, "        ", StringComparison.Ordinal))
 						{
 							Int32 localPad = m_nLenOperand + m_nSpaceAfterOperand - m_szSymbol.Length - 1;
 							localModifier = String.Format("#{0}", m_szSymbol);

@@ -232,10 +232,10 @@ namespace DA68Sharp
                         this.PutSymbol(currentControlInfo.offsetFrom, labelLookupSymbol);
                     }
                     int calculatedSymbolIndex;
-                    // The target is the base plus the stored word, wrapping at 16 bits. For
-                    // example, base 0x1000 and word 0x0020 give target L1020, printed as
-                    // "L1020-L1000".
-                    ushort calculatedOffsetFrom = (ushort)(currentControlInfo.offsetFrom + calculatedAddress);
+                    // The target is the base plus the stored word, or minus it for a negative
+                    // offset, wrapping at 16 bits. For example, base 0x1000 and word 0x0020 give
+                    // target L1020, printed as "L1020-L1000", or L0FE0 when negative.
+                    ushort calculatedOffsetFrom = (ushort)(currentControlInfo.negativeOffset ? currentControlInfo.offsetFrom - calculatedAddress : currentControlInfo.offsetFrom + calculatedAddress);
                     string calculatedLabel;
                     if(this.GetSymbol(calculatedOffsetFrom, out calculatedSymbolIndex) && (aSymbolTable[calculatedSymbolIndex].szName != ""))
                     {                                                   // Label Symbol
@@ -314,6 +314,7 @@ namespace DA68Sharp
         {
             CONTROL_INFO info = new CONTROL_INFO();
             bool lowerAddressFound = false;
+            int firstIndexChecked = lastControlTypesIndexChecked;
             
             if(this.listViewControls.Items.Count > 0)   
             {
@@ -351,10 +352,9 @@ namespace DA68Sharp
                         info.offsetFrom = offsetFrom;
                         info.negativeOffset = isOffsetNegative;
                     }
-                    // If the forward scan ran off the end without finding a higher address, the
-                    // address may be lower than the cached start. The entries before the cache are
-                    // then scanned from zero.
-                    if (lastControlTypesIndexChecked != 0 && !lowerAddressFound)
+                    // If the forward scan stopped at its first entry, the address is lower than
+                    // the cached start. The entries before the cache are then scanned from zero.
+                    if (lastControlTypesIndexChecked != 0 && lowerAddressFound && lastControlTypesIndexChecked == firstIndexChecked)
                     {
                         for (int i = 0; i < lastControlTypesIndexChecked; i++)
                         {
@@ -1002,7 +1002,7 @@ namespace DA68Sharp
                                         
                                     }
                                     word += opBits;
-                                    word = word.PadRight((word.Length + xxx - opBits.Length + word.Length));
+                                    word = word.PadRight((word.Length + xxx - opBits.Length));
                                     break;
 
                                 case 0x3f:  // swi2 for OS-9, swi3 for UniFLEX
@@ -1131,7 +1131,7 @@ namespace DA68Sharp
                         sLine = postByte.operand;
                         word += sLine;
                         xxx = m_nLenOperand + m_nSpaceAfterOperand - sLine.Length;
-                        word = word.PadRight((word.Length + xxx + word.Length));
+                        word = word.PadRight((word.Length + xxx));
                     }
                     else
                     {

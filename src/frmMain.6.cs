@@ -719,10 +719,9 @@ namespace DA68Sharp
                     }
                     else
                     {
-                        // PadRight takes a total width, not a count to add, so this pads to the
-                        // difference of the lengths. That may be shorter than the current text,
-                        // and in that case nothing is changed.
-                        disLine.AssemblerPortion = disLine.AssemblerPortion.PadRight(OFFSET_COMMENT - disLine.ListingPortion.Length - disLine.AssemblerPortion.Length);
+                        // PadRight takes a total width, so the assembler portion is padded up to
+                        // the comment column.
+                        disLine.AssemblerPortion = disLine.AssemblerPortion.PadRight(OFFSET_COMMENT - disLine.ListingPortion.Length);
                     }
                 }
 

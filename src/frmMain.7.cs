@@ -403,6 +403,8 @@ namespace DA68Sharp
                 controlFileLoaded = System.IO.File.Exists(m_cCtlPathName) && new FileInfo(m_cCtlPathName).Length > 0;
 
                 ShowTitle();
+                // Jumps remembered in the listing of an earlier file do not apply to this one.
+                lineListPosition = -1;
 
                 if (m_fpCmd != null)
                 {
@@ -459,8 +461,9 @@ namespace DA68Sharp
                         }
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message, "Error");
                     listViewControls.Items.Clear();
                     aSymbolTable.Clear();
                     aCommentTable.Clear();

@@ -68,12 +68,13 @@ namespace DA68Sharp
                                 int _nHighAddress = 4;
 
                                 // The whole 64K address space is scanned. Each run of consecutive
-                                // flagged bytes becomes one or more records.
-                                for (int i = 0; i < 65536; i++)
+                                // flagged bytes becomes one or more records. The step past $FFFF
+                                // ends a run that reaches the top, as a gap does.
+                                for (int i = 0; i <= 65536; i++)
                                 {
                                     // A nonzero flag marks an address that holds a loaded byte.
                                     // Unflagged addresses produce no output.
-                                    if (m_memoryArrayFlags[i] != 0)
+                                    if ((i < 65536) && (m_memoryArrayFlags[i] != 0))
                                     {
                                         // found load byte - start new load output
                                         if (_bLoadInProgress)
@@ -377,8 +378,8 @@ namespace DA68Sharp
             while (m_ctl_count < _listEntryCount)
             {
                 _szListCtlAddr = listViewControls.Items[m_ctl_count].Text;
-                _szCtl = listViewControls.Items[m_ctl_count].SubItems[0].Text;
-                _szListCtlValue = listViewControls.Items[m_ctl_count].SubItems[1].Text;
+                _szCtl = listViewControls.Items[m_ctl_count].SubItems[1].Text;
+                _szListCtlValue = listViewControls.Items[m_ctl_count].SubItems[2].Text;
 
                 _offsetValue = AsciiToHex(_szListCtlAddr);
 
@@ -754,6 +755,7 @@ namespace DA68Sharp
                     // timeout and blocks until the server accepts.
                     NamedPipeClientStream client = new NamedPipeClientStream(".", "DA68SharpNamedPipeServer", PipeDirection.InOut, PipeOptions.None);
                     client.Connect();
+                    client.Dispose();
                 }
                 pipeServer.AbortThread();
                 pipeServer.Stop();
@@ -974,9 +976,11 @@ namespace DA68Sharp
                 if (syscallFound)
                 {
                     seg.szComment = "";
+                    // The comment starts at the first space after the operand, and the operand
+                    // ends there.
                     for (int i = OFFSET_OPERAND; i < _szListingLine.Length; i++)
                     {
-                        if ((_szListingLine[i] == ' ') && (_szListingLine[i] != ' '))
+                        if ((_szListingLine[i] == ' ') && (_szListingLine[i - 1] != ' '))
                         {
                             seg.szComment = _szListingLine.Substring(i);
                             break;
@@ -990,7 +994,7 @@ namespace DA68Sharp
                         aParametersAssigned[i] = "";
                     }
 
-                    int myopLen = _szListingLine.Length - OFFSET_OPERAND;
+                    int myopLen = _szListingLine.Length - OFFSET_OPERAND - seg.szComment.Length;
                     seg.szOperand = _szListingLine.Substring(OFFSET_OPERAND, myopLen);
 
                     // The operand is split on commas. The first part is kept as is, and the
@@ -1002,10 +1006,10 @@ namespace DA68Sharp
 
                         for (int i = 0; i < sSyscallEntry.parameterCount; i++)
                         {
-                            // Parameters are replaced only when the operand has at least one
-                            // comma. Parameters of types 1 and 2 are swapped for a symbol name
+                            // Parameters are replaced only where the operand has that many
+                            // commas. Parameters of types 1 and 2 are swapped for a symbol name
                             // when GetSymbol finds one.
-                            if (strArray.Length > 1)
+                            if (strArray.Length > i + 1)
                             {
                                 string myvalue_i = strArray[i + 1];
 

@@ -394,23 +394,24 @@ namespace DA68Sharp {
 
                                 for (int i = 0; i < lines; i++) {
                                     // Every listing line whose address matches is visited, so an
-                                    // address shared by several lines pushes one history entry per
-                                    // line. The last such line ends up selected.
+                                    // address shared by several lines pushes the line it came from
+                                    // once per line. The last such line ends up selected. With no
+                                    // line selected there is nothing to return to.
                                     if (ParseListingLine(listViewSource.Items[i].Text).szAddrValue == address) {
-                                        if (lineListPosition < MAX_LINES_REMEMBERED - 1) {
-                                            lineList[++lineListPosition] = i;
-                                        } else {
-                                            // shift the whole list to make room
-                                            for (int j = 0; j < 1023; j++) {
-                                                lineList[j] = lineList[j + 1];
+                                        if (SelectedLine != -1) {
+                                            if (lineListPosition < MAX_LINES_REMEMBERED - 1) {
+                                                lineList[++lineListPosition] = SelectedLine;
+                                            } else {
+                                                // shift the whole list to make room
+                                                for (int j = 0; j < 1023; j++) {
+                                                    lineList[j] = lineList[j + 1];
+                                                }
+                                                // make the list pointer sticky 1023
+                                                lineList[lineListPosition] = SelectedLine;
                                             }
-                                            // make the list pointer sticky 1023
-                                            lineList[lineListPosition] = i;
-                                        }
 
-                                        // SelectedLine is taken before the loop and is not checked
-                                        // against -1 here.
-                                        listViewSource.Items[SelectedLine].Selected = false;
+                                            listViewSource.Items[SelectedLine].Selected = false;
+                                        }
                                         listViewSource.Items[i].Selected = true;
                                         listViewSource.Items[i].Focused = true;
                                         CenterListViewSourceLine(i);
@@ -608,6 +609,7 @@ namespace DA68Sharp {
                                 m_nFindWhatComboIndex = -1;
 
                                 m_nDirection = 0;
+                                lineListPosition = -1;
                                 // Both arrays cover the full 16-bit address space, 65536 bytes, so
                                 // any ushort address indexes them.
                                 m_memoryArray = new byte[65536];

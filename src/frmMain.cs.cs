@@ -102,10 +102,11 @@ namespace DA68Sharp
                                     if (match)
                                     {
                                         line.szComment = "";
-                                        // Look for a comment
+                                        // Look for a comment: it starts at the first space after
+                                        // the operand, and the operand ends there.
                                         for (int j = OFFSET_OPERAND; j < pszText.Length; j++)
                                         {
-                                            if (pszText[j] == ' ' && pszText[j] != ' ')
+                                            if (pszText[j] == ' ' && pszText[j - 1] != ' ')
                                             {
                                                 line.szComment = pszText.Substring(j);
                                                 break;
@@ -114,7 +115,7 @@ namespace DA68Sharp
 
                                         string[] pszToken = { "", "", "", "" };
 
-                                        int length = pszText.Length - OFFSET_OPERAND;
+                                        int length = pszText.Length - OFFSET_OPERAND - line.szComment.Length;
 
                                         line.szOperand = pszText.Substring(OFFSET_OPERAND, length);
 
@@ -128,7 +129,7 @@ namespace DA68Sharp
 
                                             for (int i = 0; i < syscallEntry.parameterCount; i++)
                                             {
-                                                if (parsedParameters.Length > 1)
+                                                if (parsedParameters.Length > i + 1)
                                                 {
                                                     string pszThisToken = parsedParameters[i + 1];
                                                     // Parameter types 1 and 2 are treated as addresses.

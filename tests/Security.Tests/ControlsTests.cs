@@ -121,6 +121,13 @@ namespace Security.Tests
                     .Invoke(d.ControlsList, new object[] { System.EventArgs.Empty });
 
                 Assert.Equal(new[] { d.IndexOf("010B  ") }, d.Listing.SelectedIndices.Cast<int>());
+                d.Click("returnFromOperandToolStripMenuItem");
+                Assert.Equal(new[] { d.IndexOf("0100  ") }, d.Listing.SelectedIndices.Cast<int>());
+
+                d.Listing.SelectedIndices.Clear();
+                typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(d.ControlsList, new object[] { System.EventArgs.Empty });
+                Assert.Equal(new[] { d.IndexOf("010B  ") }, d.Listing.SelectedIndices.Cast<int>());
             }
         }
 
@@ -221,6 +228,21 @@ namespace Security.Tests
                 Assert.Contains("              * start", d.Lines);
                 Assert.Contains("010B     1234            FDB      $1234", Code(d));
                 Assert.Empty(d.Messages);
+            }
+        }
+
+        [Fact]
+        public void HandWrittenControlsTakeLowerCaseHexAndNegativeOffsets()
+        {
+            using (Driver d = new Driver())
+            {
+                string binary = d.Write("ctl.cmd", Driver.Flex(0x100, code));
+                File.WriteAllText(Path.Combine(d.Dir, "ctl.ctl"), "options\nprocessor,6800\nflexmodule,Y\naddresscontrols\n010b,W\n010d,H\n0114,O,0116,N\n0116,I\n");
+                d.Start(binary);
+                d.Click("buttonGo");
+
+                Assert.Contains("010B     1234            FDB      $1234", Code(d));
+                Assert.Contains("0114     0006            FDB      L0116-L0110", Code(d));
             }
         }
 

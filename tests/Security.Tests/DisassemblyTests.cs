@@ -87,9 +87,14 @@ namespace Security.Tests
             "103E  39                     RTS",
         };
 
-        private static void Disassemble6809(Driver d, string file)
+        private static void Disassemble6809(Driver d, string file, bool lowerCase = false)
         {
-            d.Answer("Yes").Start(d.Data(file));
+            string path = d.Data(file);
+            if (lowerCase)
+            {
+                File.WriteAllLines(path, File.ReadAllLines(path).Select(l => l.Substring(0, 2) + l.Substring(2).ToLower()));
+            }
+            d.Answer("Yes").Start(path);
             d.Get<RadioButton>("radioButton6809").Checked = true;
             d.Answer("No").Click("buttonGo");
         }
@@ -97,11 +102,12 @@ namespace Security.Tests
         [Theory]
         [InlineData("flex6809.cmd")]
         [InlineData("code6809.s19")]
-        public void Code6809FromFlexAndS19(string file)
+        [InlineData("code6809.s19", true)]
+        public void Code6809FromFlexAndS19(string file, bool lowerCase = false)
         {
             using (Driver d = new Driver())
             {
-                Disassemble6809(d, file);
+                Disassemble6809(d, file, lowerCase);
 
                 int start = d.IndexOf("1000  10CE");
                 Assert.Equal(code6809, d.Lines.Skip(start).Take(code6809.Length).Select(l => l.TrimEnd()));
@@ -163,11 +169,33 @@ namespace Security.Tests
         }
 
         [Fact]
-        public void UnknownFormatIsReportedAndNothingIsLoaded()
+        public void ARenamedLabelKeepsTheEndCommentOfAUniflexCall()
         {
             using (Driver d = new Driver())
             {
-                d.Answer("OK").Start(d.Data("notes.txt"));
+                // prog.uf with sys chdir,$0020 (one address parameter) in place of sys write.
+                byte[] file = File.ReadAllBytes(d.Data("prog.uf"));
+                file[0x1C] = 0x15; file[0x1F] = 0x12; file[0x20] = 0x12;
+                File.WriteAllText(Path.Combine(d.Dir, "chdir.cmt"), "0002,0,E,end note\n");
+                d.Answer("Yes").Start(d.Write("chdir.uf", file));
+                d.Click("buttonGo");
+                d.Select(d.IndexOf("0020  "));
+                d.Answer(f => { f.Get<TextBox>("textBoxLabel").Text = "MSG"; Driver.Press(f, "OK"); }).Key('\r');
+
+                string call = d.Lines.Single(l => l.StartsWith("0002  113F 15"));
+                Assert.Contains("sys       chdir,MSG ", call);
+                Assert.EndsWith(" end note", call.TrimEnd());
+            }
+        }
+
+        [Theory]
+        [InlineData(null)]
+        [InlineData(new byte[] { 0, 0, 0, 0, 2, 0 })]
+        public void UnknownFormatIsReportedAndNothingIsLoaded(byte[] bytes)
+        {
+            using (Driver d = new Driver())
+            {
+                d.Answer("OK").Start(bytes == null ? d.Data("notes.txt") : d.Write("raw.bin", bytes));
                 d.Answer("OK").Click("buttonGo");
 
                 Assert.Equal(new[] { "Unknown File Format - cannot proceed.", "Unknown File Format - cannot proceed." }, d.Messages);
@@ -220,13 +248,38 @@ namespace Security.Tests
         {
             using (Driver d = new Driver())
             {
-                d.Answer("Yes").Start(d.Data("flex6800.cmd"));
+                // A named label in the gap $0114-$011F starts its own reserve line, and a
+                // comment before the gap's first address stands before it.
+                string binary = d.Data("flex6800.cmd");
+                File.WriteAllText(Path.Combine(d.Dir, "flex6800.sym"), "0118,BUFFER\n");
+                File.WriteAllText(Path.Combine(d.Dir, "flex6800.cmt"), "0114,0,B,free space\n");
+                d.Answer("Yes").Start(binary);
                 Check(d, "checkBoxFillUnusedWithRMB");
                 Check(d, "checkBoxForceDirectExtendedAddressing");
                 d.Answer("No").Click("buttonGo");
 
                 Assert.Contains(d.Lines, l => l.StartsWith("0110  B6 0120 L0110      LDA A    >L0120"));
-                Assert.Contains(d.Lines, l => l.StartsWith("0114                     RMB      12"));
+                int gap = d.IndexOf("0114                     RMB      4");
+                Assert.Equal("              * free space", d.Lines[gap - 2]);
+                Assert.Equal("0118          BUFFER     RMB      8", d.Lines[gap + 1]);
+            }
+        }
+
+        [Fact]
+        public void AnAfterCommentStaysUnderItsLineAtEveryGap()
+        {
+            using (Driver d = new Driver())
+            {
+                byte[] file = { 2, 1, 0, 2, 0x41, 0x42, 2, 1, 0x10, 2, 0x43, 0x44, 2, 1, 0x20, 1, 0x39, 0x16, 1, 0x20 };
+                File.WriteAllText(Path.Combine(d.Dir, "gaps.ctl"), "options\nprocessor,6800\nflexmodule,Y\naddresscontrols\n0100,H\n0110,H\n0120,I\n");
+                File.WriteAllText(Path.Combine(d.Dir, "gaps.cmt"), "0100,0,N,after one\n0110,0,N,after two\n");
+                d.Start(d.Write("gaps.cmd", file));
+                d.Click("buttonGo");
+
+                foreach (string after in new[] { "after one", "after two" })
+                {
+                    Assert.StartsWith("01", d.Lines[d.Lines.FindIndex(l => l.EndsWith(after)) - 1]);
+                }
             }
         }
     

@@ -119,6 +119,11 @@ namespace Security.Tests
                 d.Select(d.IndexOf("0109  "));
                 d.Key((char)27);
                 Assert.Equal("0103", Selected(d));
+
+                d.Click("gotoOperandToolStripMenuItem");
+                d.Answer("Yes").Click("closeToolStripMenuItem");
+                d.Click("returnFromOperandToolStripMenuItem");
+                Assert.Empty(d.Lines);
             }
         }
 

@@ -176,6 +176,27 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void MakeCmdFileContiguousAndLoadedRangesKeepARunThatReachesFFFF()
+        {
+            using (Driver d = new Driver())
+            {
+                string vectors = d.Write("vectors.cmd", Driver.Flex(0xFFF0, Enumerable.Range(0, 16).Select(i => (byte)i).ToArray()));
+                string contiguous = Path.Combine(d.Dir, "whole.cmd");
+                d.Answer("Yes").Start(vectors);
+                d.AnswerFile(contiguous).Click("makeCMDFileContiguousToolStripMenuItem");
+                Assert.Equal(File.ReadAllBytes(vectors), File.ReadAllBytes(contiguous));
+
+                d.Answer(f =>
+                {
+                    ListView list = f.Get<ListView>("listViewAddresses");
+                    Assert.Equal(new[] { "FFF0-FFFF" }, list.Items.Cast<ListViewItem>().Select(i => i.Text + "-" + i.SubItems[1].Text));
+                    Driver.Press(f, "Cancel");
+                }).Click("showMemoryLoadedRangesToolStripMenuItem");
+                Assert.Equal(0, d.Unanswered);
+            }
+        }
+
+        [Fact]
         public void LaunchAssemblerAndGoToDirectoryStartTheirPrograms()
         {
             using (Driver d = new Driver())
