@@ -904,65 +904,57 @@ namespace DA68Sharp
         /// </summary>
         private SYSCALL_LISTING_LINE ParseListingLine(string _szListingLine)
         {
-            SYSCALL_LISTING_LINE seg = new SYSCALL_LISTING_LINE();
+            SYSCALL_LISTING_LINE parsedLine = new SYSCALL_LISTING_LINE();
 
             if(_szListingLine.Length <= 4)
             {
                 // can't process
-                return seg;
+                return parsedLine;
             }
             // Padding to the comment column keeps every Substring below within range. Longer lines
             // are left as they are.
             _szListingLine = _szListingLine.PadRight(OFFSET_COMMENT);
 
-            seg.szAddrValue = _szListingLine.Substring(OFFSET_ADDR_VALUE, m_nLenAddrValue);
-            seg.szLabel = _szListingLine.Substring(OFFSET_LABEL, m_nLenLabel);
-            seg.szMneumonic = _szListingLine.Substring(OFFSET_MNEUMONIC, m_nLenMneumonic);
+            parsedLine.szAddrValue = _szListingLine.Substring(OFFSET_ADDR_VALUE, m_nLenAddrValue);
+            parsedLine.szLabel = _szListingLine.Substring(OFFSET_LABEL, m_nLenLabel);
+            parsedLine.szMneumonic = _szListingLine.Substring(OFFSET_MNEUMONIC, m_nLenMneumonic);
 
             // A blank address column marks a comment line, except for EQU lines. Only the address,
             // label and mnemonic are filled for such lines.
-            if ((seg.szAddrValue.Substring(0, 4)).Equals("    ") && !seg.szMneumonic.Substring(0,3).Equals("EQU", StringComparison.OrdinalIgnoreCase))
+            if ((parsedLine.szAddrValue.Substring(0, 4)).Equals("    ") && !parsedLine.szMneumonic.Substring(0,3).Equals("EQU", StringComparison.OrdinalIgnoreCase))
             {
                 // is a comment, not an address line
-                return seg;
+                return parsedLine;
             }
 
             // FCB, FCS and FCC data lines return without the opcode, operand or comment fields.
-            if (seg.szMneumonic.Substring(0, 3).Equals("FCB", StringComparison.OrdinalIgnoreCase)
-                 || seg.szMneumonic.Substring(0, 3).Equals("FCS", StringComparison.OrdinalIgnoreCase)
-                 || seg.szMneumonic.Substring(0, 3).Equals("FCC", StringComparison.OrdinalIgnoreCase))
+            if (parsedLine.szMneumonic.Substring(0, 3).Equals("FCB", StringComparison.OrdinalIgnoreCase)
+                 || parsedLine.szMneumonic.Substring(0, 3).Equals("FCS", StringComparison.OrdinalIgnoreCase)
+                 || parsedLine.szMneumonic.Substring(0, 3).Equals("FCC", StringComparison.OrdinalIgnoreCase))
             {
-                return seg;
+                return parsedLine;
             }
 
-            seg.szOpcodeValue = _szListingLine.Substring(OFFSET_OPCODE_VALUE, m_nLenOpCodeValue);
-            seg.szOperandValue = _szListingLine.Substring(OFFSET_OPERAND_VALUE, m_nLenOperandValue);
-            seg.szModifier = _szListingLine.Substring(OFFSET_MODIFIER, m_nLenModifier);
+            parsedLine.szOpcodeValue = _szListingLine.Substring(OFFSET_OPCODE_VALUE, m_nLenOpCodeValue);
+            parsedLine.szOperandValue = _szListingLine.Substring(OFFSET_OPERAND_VALUE, m_nLenOperandValue);
+            parsedLine.szModifier = _szListingLine.Substring(OFFSET_MODIFIER, m_nLenModifier);
 
-            if (!(seg.szOpcodeValue.Substring(0, 2)).Equals("  "))
-            {
-                seg.szOperand = _szListingLine.Substring(OFFSET_OPERAND, m_nLenOperand);
-            }
-            else
-            {
-                seg.szOperand = _szListingLine.Substring(OFFSET_OPERAND, m_nLenOperand);
-            }
+            parsedLine.szOperand = _szListingLine.Substring(OFFSET_OPERAND, m_nLenOperand);
 
                 // This block runs for every line except sys lines while a UniFLEX file is
                 // selected.
-                if (!radioButtonUniFLEXFile.Checked || !seg.szMneumonic.Substring(0,3).Equals("sys", StringComparison.OrdinalIgnoreCase))
+                if (!radioButtonUniFLEXFile.Checked || !parsedLine.szMneumonic.Substring(0,3).Equals("sys", StringComparison.OrdinalIgnoreCase))
                 {
-                    seg.szComment = _szListingLine.Substring(OFFSET_COMMENT);
+                    parsedLine.szComment = _szListingLine.Substring(OFFSET_COMMENT);
 
                 // The address column is read as hex and matched against the syscall table. The
                 // first entry with that address is used.
-                ushort _sAddrValue = AsciiToHex(seg.szAddrValue);
+                ushort _sAddrValue = AsciiToHex(parsedLine.szAddrValue);
 
-                int aSyscallTableCapacity = aSyscallTable.Count;
                 SYSCALL_INFO_ENTRY sSyscallEntry = new SYSCALL_INFO_ENTRY();
                 bool syscallFound = false;
 
-                    for (int i = 0; i < aSyscallTableCapacity; i++)
+                    for (int i = 0; i < aSyscallTable.Count; i++)
                     {
                         if (aSyscallTable[i].addr == _sAddrValue)
                         {
@@ -975,14 +967,14 @@ namespace DA68Sharp
 
                 if (syscallFound)
                 {
-                    seg.szComment = "";
+                    parsedLine.szComment = "";
                     // The comment starts at the first space after the operand, and the operand
                     // ends there.
                     for (int i = OFFSET_OPERAND; i < _szListingLine.Length; i++)
                     {
                         if ((_szListingLine[i] == ' ') && (_szListingLine[i - 1] != ' '))
                         {
-                            seg.szComment = _szListingLine.Substring(i);
+                            parsedLine.szComment = _szListingLine.Substring(i);
                             break;
                         }
                     }
@@ -994,15 +986,15 @@ namespace DA68Sharp
                         aParametersAssigned[i] = "";
                     }
 
-                    int myopLen = _szListingLine.Length - OFFSET_OPERAND - seg.szComment.Length;
-                    seg.szOperand = _szListingLine.Substring(OFFSET_OPERAND, myopLen);
+                    int operandLength = _szListingLine.Length - OFFSET_OPERAND - parsedLine.szComment.Length;
+                    parsedLine.szOperand = _szListingLine.Substring(OFFSET_OPERAND, operandLength);
 
                     // The operand is split on commas. The first part is kept as is, and the
                     // remaining parts are the call's parameters in order.
-                    string[] strArray = seg.szOperand.Split(new Char[] { ',' });
+                    string[] strArray = parsedLine.szOperand.Split(new Char[] { ',' });
                     if (strArray.Length > 0)
                     {
-                        string myvalue_0 = strArray[0];
+                        string callName = strArray[0];
 
                         for (int i = 0; i < sSyscallEntry.parameterCount; i++)
                         {
@@ -1011,68 +1003,66 @@ namespace DA68Sharp
                             // when GetSymbol finds one.
                             if (strArray.Length > i + 1)
                             {
-                                string myvalue_i = strArray[i + 1];
+                                string parameterText = strArray[i + 1];
 
                                 if ((sSyscallEntry.parameterTypes[i] == 1)
                                     || (sSyscallEntry.parameterTypes[i] == 2)
                                     )
                                 {
-                                    int ptr_sTestSymAddr_0 = 0;
+                                    int symbolIndex = 0;
 
-                                    if (GetSymbol(sSyscallEntry.parameters[i], out ptr_sTestSymAddr_0))
+                                    if (GetSymbol(sSyscallEntry.parameters[i], out symbolIndex))
                                     {
-                                        string _szSymAddrString = m_szSymbol;
-                                        _szSymAddrString = _szSymAddrString.Trim();
-                                        aParametersAssigned[i] = _szSymAddrString;
+                                        aParametersAssigned[i] = m_szSymbol.Trim();
                                     }
                                     else
                                     {
-                                        aParametersAssigned[i] = myvalue_i;
+                                        aParametersAssigned[i] = parameterText;
                                     }
                                 }
                                 else
                                 {
-                                    aParametersAssigned[i] = myvalue_i;
+                                    aParametersAssigned[i] = parameterText;
                                 }
 
                             }
 
                         }
 
-                        seg.szOperand = myvalue_0;
+                        parsedLine.szOperand = callName;
 
 
                         // The rebuilt operand always holds parameterCount commas, with an empty
                         // string for any parameter that was not filled.
                         for (int i = 0; i < sSyscallEntry.parameterCount; i++)
                         {
-                            seg.szOperand += ",";
-                            seg.szOperand +=  aParametersAssigned[i];
+                            parsedLine.szOperand += ",";
+                            parsedLine.szOperand +=  aParametersAssigned[i];
                         }
 
-                        string _szComment = seg.szComment.Trim();
+                        string _szComment = parsedLine.szComment.Trim();
                         if (_szComment.Length > 0)
                         {
-                            seg.szComment = " ";
+                            parsedLine.szComment = " ";
                             // The extra spacing is added only while the operand is shorter than
                             // the operand width plus its trailing spaces.
-                            if ((m_nLenOperand + m_nSpaceAfterOperand - seg.szOperand.Length) > 0)
+                            if ((m_nLenOperand + m_nSpaceAfterOperand - parsedLine.szOperand.Length) > 0)
                             {
                                 for (int i = 0; i < m_nSpaceAfterOperand; i++)
                                 {
-                                    seg.szComment += " ";
+                                    parsedLine.szComment += " ";
                                 }
                             }
-                            seg.szComment += _szComment;
+                            parsedLine.szComment += _szComment;
                         }
                         else
                         {
-                            seg.szComment = "";
+                            parsedLine.szComment = "";
                         }
                     }
                 }
                 }
-            return seg;
+            return parsedLine;
         }
 
     }

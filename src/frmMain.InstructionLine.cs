@@ -193,12 +193,12 @@ namespace DA68Sharp
             hexValue = this.HexToAscii((ushort)word);
             // If the word's own address carries a label, that label is marked used so it is
             // emitted on this FDB line.
-            if((this.GetSymbol((ushort)addressOfFirstByte, out symbolTableIndex)))
+            if((this.GetSymbol(addressOfFirstByte, out symbolTableIndex)))
             {
                 // This address is to be associated with a symbol -- might
                 //  need to reuse the symbol being used, so we will set 
                 //  used flag to write it out again later.
-                this.SetUsed((ushort)addressOfFirstByte);
+                this.SetUsed(addressOfFirstByte);
                 sLine += this.BuildLineSymbol();
             }
             else
@@ -414,7 +414,7 @@ namespace DA68Sharp
         /// </summary>
         private DISASSEMBLEDLINE BuildInstructionLine(int pc, byte opCodeByte, ref int pageIndex, ref byte pagedOpcode)
         {
-            int j, k, xxx;
+            int j, k, padWidth;
             DISASSEMBLEDLINE asmLine = new DISASSEMBLEDLINE();
             
             int nSymbolTableIndex;
@@ -550,24 +550,24 @@ namespace DA68Sharp
                         word += "OS9 ";
                         word = word.PadRight((word.Length + (m_nSpaceAfterMneumonic + m_nLenModifier + m_nSpaceAfterModifier)));
                         // Locate syscall name
-                        for (xxx = 0; xxx < this.serviceRequestCodes.Length; xxx++)
+                        for (int codeIndex = 0; codeIndex < this.serviceRequestCodes.Length; codeIndex++)
                         {
                             // The first serviceRequestCodes entry whose code matches j names the
                             // call and adds its description. An unknown code leaves the line as
                             // "OS9" with no name.
-                            if (this.serviceRequestCodes[xxx].code == j)
+                            if (this.serviceRequestCodes[codeIndex].code == j)
                             {
-                                word += this.serviceRequestCodes[xxx].Mneumonic;
+                                word += this.serviceRequestCodes[codeIndex].Mneumonic;
                                 word = word.PadRight(
                                         word.Length +
                                         m_nLenOperand + m_nSpaceAfterOperand
-                                        - this.serviceRequestCodes[xxx].Mneumonic.Length
+                                        - this.serviceRequestCodes[codeIndex].Mneumonic.Length
                                         );
 
                                 // Add syscall code and description as comment
-                                word += this.serviceRequestCodes[xxx].FunctionDescription;
+                                word += this.serviceRequestCodes[codeIndex].FunctionDescription;
                                 OS9SystemCall os9SystemCall = new OS9SystemCall();
-                                os9SystemCall.name = this.serviceRequestCodes[xxx].Mneumonic;
+                                os9SystemCall.name = this.serviceRequestCodes[codeIndex].Mneumonic;
                                 os9SystemCall.value = (ushort)j;
                                 // Every matched call is appended, so os9SystemCallsUsed can hold
                                 // duplicates when a call occurs more than once or pass 2 runs
@@ -769,7 +769,7 @@ namespace DA68Sharp
                                 // ioctlOpcode is still 65535 when call 0 had no parameters or is
                                 // not the current call. That value is the sentinel for "no
                                 // indirect call".
-                                int index = (int)this.m_memoryArray[ioctlOpcode];
+                                int index = this.m_memoryArray[ioctlOpcode];
                                 // The nested description is added only for an index in
                                 // 1..MAXCAL-1. Zero would point back to the indirect call itself.
                                 if ((index > 0) && (index < MAXCAL))
@@ -952,7 +952,7 @@ namespace DA68Sharp
                             const byte PULS = 0x35;             // 0011 0101
                             const byte PSHU = 0x36;             // 0011 0110
                             const byte PULU = 0x37;             // 0011 0111
-                            xxx = m_nLenOperand + m_nSpaceAfterOperand;
+                            padWidth = m_nLenOperand + m_nSpaceAfterOperand;
 
                             switch (opcode)
                             {
@@ -970,7 +970,7 @@ namespace DA68Sharp
                                     opBits += ",";
                                     opBits += registersTransferred[(registerBits & 15)];
                                     word += opBits;
-                                    word = word.PadRight((word.Length + xxx - opBits.Length));
+                                    word = word.PadRight((word.Length + padWidth - opBits.Length));
                                     break;
                                 case PSHS:   // 34 PSHS
                                 case PULS:   // 35 PULS
@@ -1002,7 +1002,7 @@ namespace DA68Sharp
                                         
                                     }
                                     word += opBits;
-                                    word = word.PadRight((word.Length + xxx - opBits.Length));
+                                    word = word.PadRight((word.Length + padWidth - opBits.Length));
                                     break;
 
                                 case 0x3f:  // swi2 for OS-9, swi3 for UniFLEX
@@ -1010,11 +1010,11 @@ namespace DA68Sharp
                                     // the system-call code, so no extra padding is added here.
                                     if (!this.radioButtonOS9Module.Checked && !this.radioButtonUniFLEXFile.Checked)
                                     {
-                                        word = word.PadRight(word.Length + xxx);
+                                        word = word.PadRight(word.Length + padWidth);
                                     }
                                     break;
                                 default:
-                                    word = word.PadRight(word.Length + xxx);
+                                    word = word.PadRight(word.Length + padWidth);
                                     break;
                             }
                         }
@@ -1031,7 +1031,7 @@ namespace DA68Sharp
                             {
                                 for (int i5 = 0; i5 < oscTable[h].operandCount; i5++)
                                 {
-                                    ushort val = (ushort)GetNextShortOperand();
+                                    ushort val = GetNextShortOperand();
                                     PutSymbol(val, false);
                                 }
                             }
@@ -1130,8 +1130,8 @@ namespace DA68Sharp
                         asmLine.ListingPortion += sLine;
                         sLine = postByte.operand;
                         word += sLine;
-                        xxx = m_nLenOperand + m_nSpaceAfterOperand - sLine.Length;
-                        word = word.PadRight((word.Length + xxx));
+                        padWidth = m_nLenOperand + m_nSpaceAfterOperand - sLine.Length;
+                        word = word.PadRight((word.Length + padWidth));
                     }
                     else
                     {

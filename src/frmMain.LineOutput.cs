@@ -1148,7 +1148,7 @@ namespace DA68Sharp
 			else if (m_selectedProcessor == 6809)
 			{
 				String localString = mnem;
-				localString = localString.TrimEnd(new Char[] { });
+				localString = localString.TrimEnd();
 				localMnem = localString;
 				localMod = modifier;
 				localMnem += localMod;

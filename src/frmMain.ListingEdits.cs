@@ -307,7 +307,7 @@ namespace DA68Sharp
                                 {
                                     if (targAddr == sAddr)
                                     {
-                                        string pszTTtemp = pszText;
+                                        string newLineText = pszText;
 
                                         string pszTemp = newLabel;
 
@@ -331,17 +331,17 @@ namespace DA68Sharp
                                             // contains the old operand text. The comment field is
                                             // cut off first so text inside a comment is not
                                             // rewritten.
-                                            if (line.szOperand.TrimEnd(new Char[] { }) != "" && pszTTtemp.Contains(line.szOperand.TrimEnd(new Char[] { })))
+                                            if (line.szOperand.TrimEnd() != "" && newLineText.Contains(line.szOperand.TrimEnd()))
                                             {
-                                                if (pszTTtemp.Length > OFFSET_COMMENT)
+                                                if (newLineText.Length > OFFSET_COMMENT)
                                                 {
-                                                    pszTTtemp = pszTTtemp.Substring(0, OFFSET_COMMENT);
+                                                    newLineText = newLineText.Substring(0, OFFSET_COMMENT);
                                                 }
-                                                pszTTtemp = pszTTtemp.Replace(line.szOperand, pszTemp);
-                                                pszTTtemp = pszTTtemp.PadRight(OFFSET_COMMENT);
-                                                pszTTtemp += stLine.szComment;
+                                                newLineText = newLineText.Replace(line.szOperand, pszTemp);
+                                                newLineText = newLineText.PadRight(OFFSET_COMMENT);
+                                                newLineText += stLine.szComment;
                                             }
-                                            listViewSource.Items[index1].Text = pszTTtemp;
+                                            listViewSource.Items[index1].Text = newLineText;
                                         }
                                     }
                                 }
@@ -1219,49 +1219,49 @@ namespace DA68Sharp
                     e.Handled = true;
                     break;
 
-                case (int)'A':
-                case (int)'a':
+                case 'A':
+                case 'a':
                     buttonAddress_Click(null, null);
                     e.Handled = true;
                     break;
 
-                case (int)'H':
-                case (int)'h':
+                case 'H':
+                case 'h':
                     buttonHex_Click(null, null);
                     e.Handled = true;
                     break;
 
-                case (int)'B':
-                case (int)'b':
+                case 'B':
+                case 'b':
                     buttonByte_Click(null, null);
                     e.Handled = true;
                     break;
 
-                case (int)'7':
+                case '7':
                     buttonByteWbit7_Click(null, null);
                     e.Handled = true;
                     break;
 
-                case (int)'I':
-                case (int)'i':
+                case 'I':
+                case 'i':
                     buttonInstruction_Click(null, null);
                     e.Handled = true;
                     break;
 
-                case (int)'W':
-                case (int)'w':
+                case 'W':
+                case 'w':
                     buttonWord_Click(null, null);
                     e.Handled = true;
                     break;
 
-                case (int)'O':
-                case (int)'o':
+                case 'O':
+                case 'o':
                     buttonOffset16Bit_Click(null, null);
                     e.Handled = true;
                     break;
 
-                case (int)'N':
-                case (int)'n':
+                case 'N':
+                case 'n':
                     ProcessListViewDoubleClick("N");
                     e.Handled = true;
                     break;

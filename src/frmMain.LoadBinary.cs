@@ -78,7 +78,7 @@ namespace DA68Sharp
                 }
                 if (!bFoundModule)
                 {
-                    if (!(bool)os9ModuleHeaderData.bInvalidHeader)
+                    if (!os9ModuleHeaderData.bInvalidHeader)
                     {
                         hdrCnt = (UInt16)(hdrCnt + 1);
                     }
@@ -149,14 +149,11 @@ namespace DA68Sharp
                             string[] lineValues = szLine.Split(new Char[] { ',' });
                             if (lineValues.Length > 2)
                             {
-                                string tmp = lineValues[0];
                                 var newSyscall = new SYSCALL_INFO_ENTRY();
-                                newSyscall.addr = AsciiToHex(tmp);
-                                tmp = lineValues[1];
-                                newSyscall.syscall = AsciiToHex(tmp);
-                                tmp = lineValues[2];
-                                var paramCount = AsciiToHex(tmp);
-                                newSyscall.parameterCount = (UInt16)paramCount;
+                                newSyscall.addr = AsciiToHex(lineValues[0]);
+                                newSyscall.syscall = AsciiToHex(lineValues[1]);
+                                var paramCount = AsciiToHex(lineValues[2]);
+                                newSyscall.parameterCount = paramCount;
                                 // Holds at most four parameter fields per system call.
                                 string[] valSegments = new string[4];
                                 // Parameter fields are copied only when the line has at least
@@ -165,8 +162,7 @@ namespace DA68Sharp
                                 {
                                     for (int val = 0; val < paramCount; val++)
                                     {
-                                        tmp = lineValues[3 + val];
-                                        valSegments[val] = tmp;
+                                        valSegments[val] = lineValues[3 + val];
                                     }
                                 }
                                 for (int idx = 0; idx < paramCount; idx++)
@@ -174,12 +170,8 @@ namespace DA68Sharp
                                     string[] typeAndLoc = (valSegments[idx] ?? "").Split(new Char[] { ':' });
                                     if (typeAndLoc.Length == 2)
                                     {
-                                        tmp = typeAndLoc[0];
-                                        var valLoc = AsciiToHex(tmp);
-                                        tmp = typeAndLoc[1];
-                                        var valType = AsciiToHex(tmp);
-                                        newSyscall.parameters[idx] = (UInt16)valLoc;
-                                        newSyscall.parameterTypes[idx] = (UInt16)valType;
+                                        newSyscall.parameters[idx] = AsciiToHex(typeAndLoc[0]);
+                                        newSyscall.parameterTypes[idx] = AsciiToHex(typeAndLoc[1]);
                                     }
                                 }
                                 aSyscallTable.Add(newSyscall);
@@ -189,9 +181,8 @@ namespace DA68Sharp
                 }
                 file.Close();
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var dbg = e.Message;
             }
             return rv;
         }
@@ -212,11 +203,11 @@ namespace DA68Sharp
             {
                 // Reads one byte per pass until the header is flagged invalid or ReadByte throws
                 // at end of stream. The throw is the normal way a valid module ends.
-                while (!(bool)os9ModuleHeaderData.bInvalidHeader)
+                while (!os9ModuleHeaderData.bInvalidHeader)
                 {
                     try
                     {
-                        curByte = (byte)m_fpCmd.ReadByte();
+                        curByte = m_fpCmd.ReadByte();
                     }
                     catch (Exception)
                     {
@@ -375,9 +366,8 @@ namespace DA68Sharp
                     m_sCurrentAddress++;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var dbg = e.Message;
                 MessageBox.Show("Error loading OS9 file");
             }
 
@@ -416,8 +406,8 @@ namespace DA68Sharp
                 if (os9ModuleHeaderData.cModuleTypeLanguage == 0x11 || os9ModuleHeaderData.cModuleTypeLanguage == 0x21 || os9ModuleHeaderData.cModuleTypeLanguage == 0xc1)
                 {
                     AddControl("000B", "W");
-                    string oss9AddEntry = HexToAscii((ushort)os9ModuleHeaderData.nExecutionOffset);
-                    AddControl(oss9AddEntry, "I");
+                    string os9ExecutionEntry = HexToAscii((ushort)os9ModuleHeaderData.nExecutionOffset);
+                    AddControl(os9ExecutionEntry, "I");
                 }
 
                 // if a Device Driver Module Type is the only one in this file
@@ -1035,7 +1025,6 @@ namespace DA68Sharp
                         }
                         catch (Exception e)
                         {
-                            var dbg = e.Message;
                             bGoodLoad = e is EndOfStreamException;
                         }
                     }

@@ -494,7 +494,7 @@ namespace DA68Sharp
             {
                 m_nSymbolChangesMade = true;
                 this.symbolTableNeedsSorting = true;
-                buttonSave.Enabled = (bool)(m_nSymbolChangesMade || m_nCommentChangesMade || m_nControlChangesMade);
+                buttonSave.Enabled = m_nSymbolChangesMade || m_nCommentChangesMade || m_nControlChangesMade;
 
                 // Recounted because the delete above may have shrunk the table. An existing symbol
                 // at this address is renamed and marked user defined instead of being added twice.
@@ -570,7 +570,7 @@ namespace DA68Sharp
             // instead of setting it.
             m_nSymbolChangesMade = false;
             this.symbolTableNeedsSorting = true;
-            buttonSave.Enabled = (bool)(m_nSymbolChangesMade || m_nCommentChangesMade || m_nControlChangesMade);
+            buttonSave.Enabled = m_nSymbolChangesMade || m_nCommentChangesMade || m_nControlChangesMade;
         }
 
         // Make a symbol as used if one exists for address
@@ -592,7 +592,7 @@ namespace DA68Sharp
 
         private void LoadComments()
         {
-            string m_szFlexLine;
+            string szFlexLine;
 
             // String slop drivers
             string strAddress = "";
@@ -615,7 +615,7 @@ namespace DA68Sharp
 
             if (m_fpCmtInput != null)
             {
-                while ((m_szFlexLine = m_fpCmtInput.ReadLine()) != null)
+                while ((szFlexLine = m_fpCmtInput.ReadLine()) != null)
                 {
                     // Clea some stuff
                     strAddress = "";
@@ -623,7 +623,7 @@ namespace DA68Sharp
                     szComment = "";
 
                     // Split command line into parts
-                    string[] words = m_szFlexLine.Split(',');
+                    string[] words = szFlexLine.Split(',');
                     if (words.Length > 2)
                     {
                         // Get address (hex ascii) from file
@@ -713,7 +713,7 @@ namespace DA68Sharp
                 m_fpCmtInput = null;
 
                 m_nCommentChangesMade = false;
-                buttonSave.Enabled = (bool)(m_nSymbolChangesMade || m_nCommentChangesMade || m_nControlChangesMade);
+                buttonSave.Enabled = m_nSymbolChangesMade || m_nCommentChangesMade || m_nControlChangesMade;
             }
 
             this.Cursor = System.Windows.Forms.Cursors.Default;
@@ -722,7 +722,7 @@ namespace DA68Sharp
         // Load symbol table
         private void LoadSymbols()
         {
-            string m_szFlexLine;
+            string szFlexLine;
 
             this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
 
@@ -773,14 +773,14 @@ namespace DA68Sharp
 
             if (m_fpSymInput != null)
             {
-                while ((m_szFlexLine = m_fpSymInput.ReadLine()) != null)
+                while ((szFlexLine = m_fpSymInput.ReadLine()) != null)
                 {
                     // Clea some stuff
                     string strAddress = "";
                     string szSymbol = "";
 
                     // Split command line into parts
-                    string[] words = m_szFlexLine.Split(',');
+                    string[] words = szFlexLine.Split(',');
                     // Only lines with exactly one comma are read, so a symbol line containing a
                     // comma is ignored.
                     if (words.Length == 2)
@@ -888,7 +888,7 @@ namespace DA68Sharp
                 else
                 {
                     bNegativeOffset = false;
-                    wOffset = (UInt16)0x0000;
+                    wOffset = 0x0000;
                 }
 
                 // Move type and address into internal control table
@@ -915,7 +915,7 @@ namespace DA68Sharp
         // Load control table from file into ListView control and internal table
         private void LoadControls()
         {
-            string m_szFlexLine = "";
+            string szFlexLine = "";
 
             this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
 
@@ -945,29 +945,29 @@ namespace DA68Sharp
                 // Any non-empty control file, whether or not it has an options section, counts as
                 // loaded, and the registry defaults are then skipped on startup.
                 controlFileLoadedFromCommandLine = true;
-                m_szFlexLine = m_fpCtlInput.ReadLine();
-                if (m_szFlexLine != null)
+                szFlexLine = m_fpCtlInput.ReadLine();
+                if (szFlexLine != null)
                 {
                     /* Check we have a control file with options */
-                    m_szFlexLine = m_szFlexLine.TrimEnd(new char[] { '\n' });
+                    szFlexLine = szFlexLine.TrimEnd(new char[] { '\n' });
                     // The options section must be the very first line. Otherwise the reader is
                     // closed and reopened below, so the address controls are read from the start
                     // of the file.
-                    if (m_szFlexLine == "options")
+                    if (szFlexLine == "options")
                     {
                         /* Get next line */
-                        while ((m_szFlexLine = m_fpCtlInput.ReadLine()) != null)
+                        while ((szFlexLine = m_fpCtlInput.ReadLine()) != null)
                         {
-                            m_szFlexLine = m_szFlexLine.TrimEnd(new char[] { '\n' });
+                            szFlexLine = szFlexLine.TrimEnd(new char[] { '\n' });
                             // "addresscontrols" ends the options. The reader is left just after
                             // it, so the control parsing below begins at the first control line.
-                            if (m_szFlexLine == "addresscontrols")
+                            if (szFlexLine == "addresscontrols")
                             {
                                 break;
                             }
 
                             // Split command line into parts
-                            string[] words = m_szFlexLine.Split(',');
+                            string[] words = szFlexLine.Split(',');
                             if (words.Length == 2)
                             {
                                 /* Parse the line to see if it's a meaningful option */
@@ -1139,10 +1139,10 @@ namespace DA68Sharp
             if (m_fpCtlInput != null && m_fpCtlInput.BaseStream.Length > 0)
             {
                 m_ctl_count = 0;
-                while ((m_szFlexLine = m_fpCtlInput.ReadLine()) != null)
+                while ((szFlexLine = m_fpCtlInput.ReadLine()) != null)
                 {
                     // Split command line into parts
-                    string[] words = m_szFlexLine.Split(',');
+                    string[] words = szFlexLine.Split(',');
                     if (words.Length >= 2)
                     {
                         // Add memory location to ListView control
@@ -1235,12 +1235,12 @@ namespace DA68Sharp
             // The name is read into a buffer sized by AM_PAGE2, so at most that many bytes are
             // scanned. If no byte has the AM_ILLEGAL bits set within that span, the whole buffer
             // becomes the name.
-            byte[] fileName = new byte[(int)AM_PAGE2];
+            byte[] fileName = new byte[AM_PAGE2];
             memset(ref fileName, 0, 0, fileName.Length);
             int nNameLength = 0;
 
             /* The name ends at the first byte that has the AM_ILLEGAL bits set */
-            for (int i = 0; i < (int)AM_PAGE2; i++)
+            for (int i = 0; i < AM_PAGE2; i++)
             {
                 byte b = m_memoryArray[currentModuleOffset + nModuleNameOffset + i];
                 // Only the low seven bits are kept, so a terminating byte with its high bit set

@@ -31,7 +31,7 @@ namespace DA68Sharp {
                                             // The opcode byte indexes the processor's opcode
                                             // table. The 6809 lookup uses row 0, so the mode comes
                                             // from the first-page table.
-                                            int  inOpCode           = (int)AsciiToHex(theCurrentItemLine.Substring(OFFSET_OPCODE_VALUE, 2));
+                                            int  inOpCode           = AsciiToHex(theCurrentItemLine.Substring(OFFSET_OPCODE_VALUE, 2));
                                             bool isPCRelative       = false;
                                             if (m_selectedProcessor == 6800) {
                                                 isPCRelative = op_table_6800[inOpCode].addr_mode == 1;
@@ -115,7 +115,7 @@ namespace DA68Sharp {
                                                                     lineList[++lineListPosition] = selectedLine;
                                                                 } else {
                                                                     // shift the whole list to make room
-                                                                    for (int rList = 0; rList < 1023; rList++) {
+                                                                    for (int rList = 0; rList < MAX_LINES_REMEMBERED - 1; rList++) {
                                                                         lineList[rList] = lineList[rList + 1];
                                                                     }
                                                                     // make the list pointer sticky 1023
@@ -217,7 +217,7 @@ namespace DA68Sharp {
                                                     // opcode fields all four flags stay false, so the
                                                     // line is accepted as a plain reference.
                                                     if (up_line.szOpcodeValue.Trim().Length == 2) {
-                                                        int index = (int)AsciiToHex(up_line.szOpcodeValue);
+                                                        int index = AsciiToHex(up_line.szOpcodeValue);
                                                         if (m_selectedProcessor == 6800) {
                                                             int addrMode = op_table_6800[index].addr_mode;
                                                             isPCRelative = (addrMode == 1);
@@ -285,7 +285,7 @@ namespace DA68Sharp {
                                                             lineList[++lineListPosition] = selectedLine;
                                                         } else {
                                                             // shift the whole list to make room
-                                                            for (int rList = 0; rList < 1023; rList++) {
+                                                            for (int rList = 0; rList < MAX_LINES_REMEMBERED - 1; rList++) {
                                                                 lineList[rList] = lineList[rList + 1];
                                                             }
                                                             // make the list pointer sticky 1023
@@ -305,7 +305,7 @@ namespace DA68Sharp {
                                                     lineList[++lineListPosition] = selectedLine;
                                                 } else {
                                                     // shift the whole list to make room
-                                                    for (int rList = 0; rList < 1023; rList++) {
+                                                    for (int rList = 0; rList < MAX_LINES_REMEMBERED - 1; rList++) {
                                                         lineList[rList] = lineList[rList + 1];
                                                     }
                                                     // make the list pointer sticky 1023
@@ -403,7 +403,7 @@ namespace DA68Sharp {
                                                 lineList[++lineListPosition] = SelectedLine;
                                             } else {
                                                 // shift the whole list to make room
-                                                for (int j = 0; j < 1023; j++) {
+                                                for (int j = 0; j < MAX_LINES_REMEMBERED - 1; j++) {
                                                     lineList[j] = lineList[j + 1];
                                                 }
                                                 // make the list pointer sticky 1023
@@ -473,8 +473,6 @@ namespace DA68Sharp {
                             }
 
                             if (frm1.selectedAddress != "") {
-                                int TotalItems = listViewSource.Items.Count;
-                                ushort addr    = AsciiToHex(frm1.selectedAddress);
                                 {
                                     for (int i = 0; i < listViewSource.Items.Count; i++) {
                                         string line = listViewSource.Items[i].Text;
@@ -723,8 +721,6 @@ namespace DA68Sharp {
                                 MessageBox.Show(ex.Message);
                             }
                             if (frm1.selectedAddress != "") {
-                                int TotalItems = listViewSource.Items.Count;
-                                ushort addr = AsciiToHex(frm1.selectedAddress);
                                 {
                                     for (int i = 0; i < listViewSource.Items.Count; i++) {
                                         string line = listViewSource.Items[i].Text;
@@ -747,9 +743,6 @@ namespace DA68Sharp {
                             // The change counts as a control change when the preference exists or
                             // when both a file and a control file are loaded.
                             if (Program.preferencesKey.GetValue("fillunusedwithrmb") != null || (fileIsLoaded && controlFileLoaded)) {
-                                string test = (string)Program.preferencesKey.GetValue("fillunusedwithrmb");
-                                bool flag   = ((test == "Y") ? true : false);
-
                                 m_nControlChangesMade = true;
                                 buttonSave.Enabled    = m_nSymbolChangesMade || m_nCommentChangesMade || m_nControlChangesMade;
                             }

@@ -778,10 +778,10 @@ namespace DA68Sharp
         /// </summary>
         private void DoHexLineCommentOnNewLine()
         {
-            int selectedRadix = 0xFFFF;
+            int commentLocation = 0xFFFF;
 
-            bool isEOL = GetComment(addressForCommentOnModeChange, 'E', out selectedRadix);
-            bool isNothing = GetComment(addressForCommentOnModeChange, 'N', out selectedRadix);
+            bool isEOL = GetComment(addressForCommentOnModeChange, 'E', out commentLocation);
+            bool isNothing = GetComment(addressForCommentOnModeChange, 'N', out commentLocation);
 
             if (isEOL && addressForCommentOnModeChange != 0xFFFF)
             {
@@ -818,17 +818,17 @@ namespace DA68Sharp
         private void DoByte(byte c)
         {
             string str = "";
-            bool flag1 = false;
-            bool flag2 = false;
+            bool hasSymbol = false;
+            bool isNotPrintable = false;
             if (c < 0x20 || c > 0x7E)
-                flag2 = true;
+                isNotPrintable = true;
             if (m_bPass2Flag != 0)
             {
                 int symbolIndex;
-                flag1 = GetSymbol(m_sCurrentAddress, out symbolIndex);
+                hasSymbol = GetSymbol(m_sCurrentAddress, out symbolIndex);
                 // A new line is started on a mode change, a symbol, a full 32-character string, a
                 // non-printable byte, or when the previous byte was an FCB.
-                if (m_nModeChng | flag1 || m_sFCC_Count == 32 || flag2 || bDoByteDidFCB)
+                if (m_nModeChng | hasSymbol || m_sFCC_Count == 32 || isNotPrintable || bDoByteDidFCB)
                 {
                     SendOut(CheckTick("'"), true);
                     DoHexLineCommentOnNewLine();
@@ -847,7 +847,7 @@ namespace DA68Sharp
                                 m_nSpaceAfterOperandValue;
                     str = str.PadRight(str.Length + width);
                     SendOut(str);
-                    if (flag1)
+                    if (hasSymbol)
                     {
                         SetUsed(m_sCurrentAddress);
                         str = BuildLineSymbol();
@@ -858,7 +858,7 @@ namespace DA68Sharp
                         str = str.PadRight(OFFSET_MNEUMONIC - OFFSET_LABEL);
                     }
 
-                    if (flag2)
+                    if (isNotPrintable)
                     {
                         // Subtracting 3 takes off the width of the "FCB"/"FCC" text, so the
                         // operand lands in the same column as instruction operands.
@@ -1001,16 +1001,16 @@ namespace DA68Sharp
             string str = "";
             if (m_sFCS_Count == 0)
                 currentFCSLine = "";
-            bool flag = false;
+            bool hasSymbol = false;
             if (m_bPass2Flag != 0)
             {
                 int symbolIndex;
-                flag = GetSymbol(m_sCurrentAddress, out symbolIndex);
+                hasSymbol = GetSymbol(m_sCurrentAddress, out symbolIndex);
                 // A symbol or a mode change forces a new FCS line even in the middle of a string,
                 // so that the label stays on its own line.
-                if (m_nModeChng | flag)
+                if (m_nModeChng | hasSymbol)
                     m_sFCS_Count = 0;
-                if (m_nModeChng | flag || m_sFCS_Count == 32)
+                if (m_nModeChng | hasSymbol || m_sFCS_Count == 32)
                 {
                     SendOut(CheckTick("'"), true);
                     DoHexLineCommentOnNewLine();
@@ -1036,7 +1036,7 @@ namespace DA68Sharp
                     currentFCSLine = currentFCSLine.PadRight(currentFCSLine.Length + width);
                     SendOut(str);
                 
-                    if (flag)
+                    if (hasSymbol)
                     {
                         SetUsed(m_sCurrentAddress);
                         str = BuildLineSymbol();
