@@ -434,15 +434,15 @@ namespace DA68Sharp
             }
             else if (m_selectedProcessor == 6809)
             {
-                // On the 6809, addr_mode 256 or 512 on page 0 marks a prefix byte for page 2 or
+                // On the 6809, addr_mode AM_PAGE2 or AM_PAGE3 on page 0 marks a prefix byte for page 2 or
                 // page 3. The real opcode is the next byte, looked up in that page's table.
                 int addr_mode = op_table_6809[pageIndex, opcode].addr_mode;
                 switch (addr_mode)
                 {
-                    case 256:
+                    case AM_PAGE2:
                         pageIndex = 1;
                         break;
-                    case 512:
+                    case AM_PAGE3:
                         pageIndex = 2;
                         break;
                     default:
@@ -938,8 +938,8 @@ namespace DA68Sharp
               switch (op_table_6809[pageIndex, opcode].addr_mode)
               {
             case 1: // Inherent (mode depends on page of instruction)
-            case 257:  // Inherent (mode depends on page of instruction)
-            case 513:  
+            case AM_INHERENT_PAGE2:  // Inherent (mode depends on page of instruction)
+            case AM_INHERENT_PAGE3:  
                     // Amazing amount of Options here!
                     if(this.m_bPass2Flag != 0)   
                     {
@@ -1045,10 +1045,10 @@ namespace DA68Sharp
                     }
               break;
             case 32:// Relative with 8-bit Offset (mode also depends on page of instruction, unless page2 or page3
-            case 288: // Relative with 16-bit Offset (mode also depends on page of instruction, unless page2 or page3
+            case AM_RELATIVE_PAGE2: // Relative with 16-bit Offset (mode also depends on page of instruction, unless page2 or page3
                 // Long branches use a 16-bit signed offset. Page-0 LBRA (0x16) and LBSR (0x17) are
                 // long as well, even though their table mode is the 8-bit one.
-                if((op_table_6809[pageIndex, opcode].addr_mode == 288)
+                if((op_table_6809[pageIndex, opcode].addr_mode == AM_RELATIVE_PAGE2)
                     || ((pageIndex == 0) && ((opcode == 0x16) || (opcode == 0x17))))
                 {   // 16-bit offset, including LBRA or LBSR
                     if(j > 32767)   
@@ -1095,8 +1095,8 @@ namespace DA68Sharp
             break;
             case 2: 
                     // Indexed Postbyte
-            case 258:   // Indexed Postbyte  (mode also depends on page of instruction)
-            case 514:   // Indexed Postbyte  (mode also depends on page of instruction)
+            case AM_INDEXED_PAGE2:   // Indexed Postbyte  (mode also depends on page of instruction)
+            case AM_INDEXED_PAGE3:   // Indexed Postbyte  (mode also depends on page of instruction)
                 {
                     // The postbyte decoder gives back the operand text, the offset and its kind.
                     // It may read extra offset bytes and sets m_OperandSize.
@@ -1164,8 +1164,8 @@ namespace DA68Sharp
                 }
             case 4://Immediate
             case 8://Immediate
-            case 264://Immediate (mode also depends on page of instruction, unless page2 or page3)
-            case 520://Immediate (mode also depends on page of instruction, unless page2 or page3)
+            case AM_IMM16_PAGE2://Immediate (mode also depends on page of instruction, unless page2 or page3)
+            case AM_IMM16_PAGE3://Immediate (mode also depends on page of instruction, unless page2 or page3)
                     if(this.m_bPass2Flag != 0)   
                     {
                         sLine = this.BuildLineImmediateOperand(pageIndex, opcode, j);
@@ -1199,9 +1199,9 @@ namespace DA68Sharp
                         }
                     }
             break;
-            case 64://Direct  (mode also depends on page of instruction)
-            case 320://Direct  (mode also depends on page of instruction)
-            case 576://Direct  (mode also depends on page of instruction)
+            case AM_DIRECT_6809://Direct  (mode also depends on page of instruction)
+            case AM_DIRECT_PAGE2://Direct  (mode also depends on page of instruction)
+            case AM_DIRECT_PAGE3://Direct  (mode also depends on page of instruction)
                 if(this.m_bPass2Flag != 0)   
                 {
                     this.GetSymbol((ushort)j, out nSymbolTableIndex);
@@ -1217,8 +1217,8 @@ namespace DA68Sharp
                 }
             break;
             case 16:// Extended (mode also depends on page of instruction)
-            case 272:// Extended (mode also depends on page of instruction)
-            case 528:// Extended (mode also depends on page of instruction)
+            case AM_EXTENDED_PAGE2:// Extended (mode also depends on page of instruction)
+            case AM_EXTENDED_PAGE3:// Extended (mode also depends on page of instruction)
                     if(this.m_bPass2Flag != 0)   
                   {
                    sLine = this.BuildLineExtendedOperand(pageIndex, opcode, j);
@@ -1242,9 +1242,9 @@ namespace DA68Sharp
             break;
             // These modes belong to prefix bytes. Reaching them here means a prefix followed by
             // another prefix or an undefined code, and the whole text is replaced with a message.
-            case 128://Addressing Mode s invalid for an Opcode BAD NEWS
-            case 256://Addressing Mode s invalid for an Opcode BAD NEWS
-            case 512://Addressing Mode s invalid for an Opcode BAD NEWS
+            case AM_ILLEGAL://Addressing Mode s invalid for an Opcode BAD NEWS
+            case AM_PAGE2://Addressing Mode s invalid for an Opcode BAD NEWS
+            case AM_PAGE3://Addressing Mode s invalid for an Opcode BAD NEWS
                     word = "Addressing Mode is illegal or page2/3";
             break;
             default://Addressing Mode s invalid for an Opcode BAD NEWS
