@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
-using System.Diagnostics;
 using System.IO.Ports;
 using System.IO.Pipes;
 

@@ -1,10 +1,7 @@
 using System;
-using System.Data;
 using System.IO;
 using System.Reflection;
-using System.Resources;
 using System.Windows.Forms;
-using SX;
 
 namespace DA68Sharp
 {

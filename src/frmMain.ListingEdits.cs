@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing.Printing;
 using System.Globalization;
-using System.IO;
 using System.Windows.Forms;
-using System.Windows.Forms.VisualStyles;
 using System.Security.Cryptography;
 using System.Reflection.Emit;
 using System.Runtime.Versioning;

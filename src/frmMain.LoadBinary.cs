@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
-using System.Xml.Serialization;
 using System.IO;
-using System.Text;
 
 namespace DA68Sharp
 {

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Text;
 using System.Windows.Forms;
 
 namespace DA68Sharp
