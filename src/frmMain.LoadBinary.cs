@@ -577,7 +577,7 @@ namespace DA68Sharp
                     byte[] tmpBuf = new byte[32];
                     byte[] tmp = new byte[1024];
                     byte[] numChars = new byte[2];
-                    byte num;
+                    byte recordByteCount;
                     var val = m_fpCmd.Read(tmpBuf, 0, 2);
                     if (val == 2)
                     {
@@ -597,8 +597,8 @@ namespace DA68Sharp
                                 val = m_fpCmd.Read(numChars, 0, 2);
                                 // numChars must contain two hex digits. For example, "13" skips
                                 // 0x26 characters.
-                                num = (byte)AsciiToHex(System.Text.Encoding.Default.GetString(numChars));
-                                val = m_fpCmd.Read(tmp, 0, num * 2);
+                                recordByteCount = (byte)AsciiToHex(System.Text.Encoding.Default.GetString(numChars));
+                                val = m_fpCmd.Read(tmp, 0, recordByteCount * 2);
                                 val = m_fpCmd.Read(tmpBuf, 0, 1);
                                 while ((tmpBuf[0] == 0x0d) || (tmpBuf[0] == 0x0a))
                                 {

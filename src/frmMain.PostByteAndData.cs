@@ -916,22 +916,22 @@ namespace DA68Sharp
         private void DoOffset(ushort w)
         {
             string str = "";
-            ushort num = (ushort) (m_sCurrentAddress - 1);
+            ushort lineAddress = (ushort) (m_sCurrentAddress - 1);
             if (m_bPass2Flag != 0)
             {
                 SendOut(CheckTick("'"), true);
                 DoHexLineCommentOnNewLine();
-                DoBeforeComments(num);
+                DoBeforeComments(lineAddress);
                 SendOut("\r\n", true);
-                hexValue = HexToAscii(num);
+                hexValue = HexToAscii(lineAddress);
 
                 str = str + BuildLineAddress(hexValue);
                 str = str + BuildLineWordOrAddressValue(w);
                 SendOut(str);
-                str = BuildLineWordOffsetOrAddress(num, w, "O");
+                str = BuildLineWordOffsetOrAddress(lineAddress, w, "O");
                 SendOut(str, true);
 
-                DoAfterComments(num);
+                DoAfterComments(lineAddress);
             }
 
             m_sFCB_Count = 0;
@@ -943,20 +943,20 @@ namespace DA68Sharp
         private void DoWord(ushort w)
         {
             string str = "";
-            ushort num = (ushort) (m_sCurrentAddress - 1);
+            ushort lineAddress = (ushort) (m_sCurrentAddress - 1);
             if (m_bPass2Flag != 0)
             {
                 SendOut(CheckTick("'"), true);
                 DoHexLineCommentOnNewLine();
-                DoBeforeComments(num);
+                DoBeforeComments(lineAddress);
                 SendOut("\r\n", true);
-                hexValue = HexToAscii(num);
+                hexValue = HexToAscii(lineAddress);
                 str = str + BuildLineAddress(hexValue);
                 str = str + BuildLineWordOrAddressValue(w);
                 SendOut(str);
-                str = BuildLineWordOffsetOrAddress(num, w, "W");
+                str = BuildLineWordOffsetOrAddress(lineAddress, w, "W");
                 SendOut(str, true);
-                DoAfterComments(num);
+                DoAfterComments(lineAddress);
             }
 
             m_sFCB_Count = 0;
