@@ -463,22 +463,22 @@ namespace DA68Sharp {
                         }
 
                         private void showSubRoutinesToolStripMenuItem_Click(System.Object sender, System.EventArgs e) {
-                            frmShowSubRoutines frm1 = new frmShowSubRoutines(subRoutines);
+                            frmShowSubRoutines subRoutinesDialog = new frmShowSubRoutines(subRoutines);
 
                             try {
-                                frm1.ShowDialog();
+                                subRoutinesDialog.ShowDialog();
                             } catch (Exception ex) {
                                 MessageBox.Show(ex.Message);
                             }
 
-                            if (frm1.selectedAddress != "") {
+                            if (subRoutinesDialog.selectedAddress != "") {
                                 {
                                     for (int i = 0; i < listViewSource.Items.Count; i++) {
                                         string line = listViewSource.Items[i].Text;
                                         // The address is compared to the first four characters of
                                         // each line. Lines of four characters or fewer cannot
                                         // match.
-                                        if (line.Length > 4 && line.Substring(0, 4) == frm1.selectedAddress) {
+                                        if (line.Length > 4 && line.Substring(0, 4) == subRoutinesDialog.selectedAddress) {
                                             previousListViewIndex = currentListViewIndex;
                                             CenterListViewSourceLine(i);
                                             listViewSource.Items[i].Focused = true;
@@ -712,18 +712,18 @@ namespace DA68Sharp {
                         }
 
                         private void showMemoryLoadedRangesToolStripMenuItem_Click(System.Object sender, System.EventArgs e) {
-                            frmShowLoadRanges frm1 = new frmShowLoadRanges(loadedRanges);
+                            frmShowLoadRanges loadRangesDialog = new frmShowLoadRanges(loadedRanges);
 
                             try {
-                                frm1.ShowDialog();
+                                loadRangesDialog.ShowDialog();
                             } catch (Exception ex) {
                                 MessageBox.Show(ex.Message);
                             }
-                            if (frm1.selectedAddress != "") {
+                            if (loadRangesDialog.selectedAddress != "") {
                                 {
                                     for (int i = 0; i < listViewSource.Items.Count; i++) {
                                         string line = listViewSource.Items[i].Text;
-                                        if (line.Length > 4 && line.Substring(0, 4) == frm1.selectedAddress) {
+                                        if (line.Length > 4 && line.Substring(0, 4) == loadRangesDialog.selectedAddress) {
                                             previousListViewIndex = currentListViewIndex;
                                             CenterListViewSourceLine(i);
                                             listViewSource.Items[i].Focused = true;
