@@ -472,21 +472,19 @@ namespace DA68Sharp {
                             }
 
                             if (subRoutinesDialog.selectedAddress != "") {
-                                {
-                                    for (int i = 0; i < listViewSource.Items.Count; i++) {
-                                        string line = listViewSource.Items[i].Text;
-                                        // The address is compared to the first four characters of
-                                        // each line. Lines of four characters or fewer cannot
-                                        // match.
-                                        if (line.Length > 4 && line.Substring(0, 4) == subRoutinesDialog.selectedAddress) {
-                                            previousListViewIndex = currentListViewIndex;
-                                            CenterListViewSourceLine(i);
-                                            listViewSource.Items[i].Focused = true;
-                                            // Each match clears the selection at
-                                            // currentListViewIndex and selects the found line.
-                                            listViewSource.Items[currentListViewIndex].Selected = false;
-                                            listViewSource.Items[i].Selected = true;
-                                        }
+                                for (int i = 0; i < listViewSource.Items.Count; i++) {
+                                    string line = listViewSource.Items[i].Text;
+                                    // The address is compared to the first four characters of
+                                    // each line. Lines of four characters or fewer cannot
+                                    // match.
+                                    if (line.Length > 4 && line.Substring(0, 4) == subRoutinesDialog.selectedAddress) {
+                                        previousListViewIndex = currentListViewIndex;
+                                        CenterListViewSourceLine(i);
+                                        listViewSource.Items[i].Focused = true;
+                                        // Each match clears the selection at
+                                        // currentListViewIndex and selects the found line.
+                                        listViewSource.Items[currentListViewIndex].Selected = false;
+                                        listViewSource.Items[i].Selected = true;
                                     }
                                 }
 
@@ -720,16 +718,14 @@ namespace DA68Sharp {
                                 MessageBox.Show(ex.Message);
                             }
                             if (loadRangesDialog.selectedAddress != "") {
-                                {
-                                    for (int i = 0; i < listViewSource.Items.Count; i++) {
-                                        string line = listViewSource.Items[i].Text;
-                                        if (line.Length > 4 && line.Substring(0, 4) == loadRangesDialog.selectedAddress) {
-                                            previousListViewIndex = currentListViewIndex;
-                                            CenterListViewSourceLine(i);
-                                            listViewSource.Items[i].Focused = true;
-                                            listViewSource.Items[currentListViewIndex].Selected = false;
-                                            listViewSource.Items[i].Selected = true;
-                                        }
+                                for (int i = 0; i < listViewSource.Items.Count; i++) {
+                                    string line = listViewSource.Items[i].Text;
+                                    if (line.Length > 4 && line.Substring(0, 4) == loadRangesDialog.selectedAddress) {
+                                        previousListViewIndex = currentListViewIndex;
+                                        CenterListViewSourceLine(i);
+                                        listViewSource.Items[i].Focused = true;
+                                        listViewSource.Items[currentListViewIndex].Selected = false;
+                                        listViewSource.Items[i].Selected = true;
                                     }
                                 }
 
